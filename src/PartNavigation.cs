@@ -1,0 +1,187 @@
+using Boo.Lang.Runtime;
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityScript.Lang;
+
+[Serializable]
+public class PartNavigation : MonoBehaviour
+{
+    public int NumberOfPart;
+    public string TypeOfBike;
+    public Text titlePart;
+    public Vector3 camPos;
+    public Quaternion camRot;
+    public bike[] bikes;
+    public Color[] colors;
+    public bool isEdit;
+    public GameObject cam;
+    private Vector3 defPos;
+    private Quaternion defRot;
+    public int numBike;
+    public GameObject mainMenu;
+    private bool Set;
+    private bool FU = true;
+
+    public virtual void Main()
+    {
+    }
+
+    public virtual void Start()
+    {
+        if (cam != null)
+        {
+            camRot = cam.transform.rotation;
+            camPos = cam.transform.position;
+        }
+        NumberOfPart = 0;
+        numBike = PlayerPrefs.GetInt("Bike") - 1;
+        defRot = cam.transform.rotation;
+        defPos = cam.transform.position;
+    }
+
+    public virtual void saveColor()
+    {
+        string data = null;
+        for (int index = 0; index < bikes[numBike].parts.Length; index++)
+        {
+            Color col = bikes[numBike].parts[index].material.color;
+            if (bikes[numBike].parts[index].textureFilename == "none")
+            {
+                data = data + "<" + bikes[numBike].parts[index].nameOfpart + " texture=\"none\">" + col.r + "_" + col.g + "_" + col.b + "_" + col.a + "</" + bikes[numBike].parts[index].nameOfpart + ">";
+            }
+            else
+                data = data + "<" + bikes[numBike].parts[index].nameOfpart + " texture=\"" + bikes[numBike].parts[index].textureFilename + "\"></" + bikes[numBike].parts[index].nameOfpart + ">";
+        }
+        XMLParse xMLParse = new XMLParse();
+        xMLParse.setXml("<?xml version=\"1.0\"?><parts>" + data + "</parts>");
+        xMLParse.Save(Application.persistentDataPath + "/colors_" + numBike + ".kod");
+    }
+
+    public virtual void loadColor()
+    {
+        if (File.Exists((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/colors_"), numBike), ".kod")))
+        {
+            XMLParse xMLParse = new XMLParse();
+            string[] data = File.ReadAllLines((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/colors_"), numBike), ".kod"));
+            string text1 = string.Empty;
+            for (int counter = 0; counter < data.Length; counter++)
+            {
+                text1 = (string)RuntimeServices.op_Addition(text1, data[counter]);
+            }
+            xMLParse.setXml(Crypt.Decrypt(text1));
+            int num = 0;
+            while (true)
+            {
+                if (num >= bikes[numBike].parts.Length) break;
+                string text = xMLParse.getAttributes((string)RuntimeServices.op_Addition("/parts/", bikes[numBike].parts[num].nameOfpart), "texture");
+                if (text == "none")
+                {
+                    string text2 = xMLParse.getValue((string)RuntimeServices.op_Addition("/parts/", bikes[numBike].parts[num].nameOfpart));
+                    string[] array = text2.Split(new string[1] { "_" }, StringSplitOptions.None);
+                    bikes[numBike].parts[num].material.color = new Color(UnityBuiltins.parseFloat(array[0]), UnityBuiltins.parseFloat(array[1]), UnityBuiltins.parseFloat(array[2]), UnityBuiltins.parseFloat(array[3]));
+                    bikes[numBike].parts[num].textureFilename = "none";
+                }
+                else
+                {
+                    bikes[numBike].parts[num].material.color = Color.white;
+                    bikes[numBike].parts[num].textureFilename = text;
+                    bikes[numBike].parts[num].material.mainTexture = Resources.Load((string)RuntimeServices.op_Addition("customPaint/", text)) as Texture;
+                }
+                num++;
+            }
+        }
+        else
+            saveColor();
+    }
+
+    public virtual void startNavigation()
+    {
+        isEdit = true;
+        NumberOfPart = 0;
+        numBike = PlayerPrefs.GetInt("Bike") - 1;
+        loadColor();
+    }
+
+    public virtual void startClothes()
+    {
+        isEdit = true;
+        NumberOfPart = 0;
+        numBike = 7;
+    }
+
+    public virtual void stopNavigation(int n)
+    {
+        isEdit = false;
+        NumberOfPart = 0;
+        numBike = PlayerPrefs.GetInt("Bike") - 1;
+        if (n == 1)
+        {
+            cam.transform.position = defPos;
+            cam.transform.rotation = defRot;
+        }
+        saveColor();
+        loadColor();
+    }
+
+    public virtual void getNextPart()
+    {
+        NumberOfPart++;
+        if (NumberOfPart >= bikes[numBike].parts.Length)
+            NumberOfPart = 0;
+    }
+
+    public virtual void getPrevPart()
+    {
+        if (NumberOfPart == 0)
+            NumberOfPart = bikes[numBike].parts.Length - 1;
+        else
+            NumberOfPart--;
+    }
+
+    public virtual void setPart(int nums)
+    {
+        NumberOfPart = nums;
+    }
+
+    public virtual void Update()
+    {
+        bool flag = true;
+        if (FU)
+        {
+            loadColor();
+            FU = false;
+        }
+        
+        if (isEdit == flag)
+        {
+            if (Input.GetKey(KeyCode.Z)) NumberOfPart++;
+            cam.transform.position = Vector3.Slerp(cam.transform.position, bikes[numBike].parts[NumberOfPart].av.transform.position - bikes[numBike].parts[NumberOfPart].Offset, 0.05f * Time.deltaTime * 90);
+            cam.transform.rotation = Quaternion.Slerp(cam.transform.rotation, Quaternion.Euler(bikes[numBike].parts[NumberOfPart].rotateCam.x, bikes[numBike].parts[NumberOfPart].rotateCam.y, bikes[numBike].parts[NumberOfPart].rotateCam.z), 0.05f * Time.deltaTime * 90);
+            titlePart.text = bikes[numBike].parts[NumberOfPart].nameOfpart;
+        }
+        else
+        {
+            if (cam != null)
+            {
+                cam.transform.position = Vector3.Slerp(cam.transform.position, defPos, 0.05f * Time.deltaTime * 90);
+                cam.transform.rotation = Quaternion.Slerp(cam.transform.rotation, defRot, 0.05f * Time.deltaTime * 90);
+            }
+        }
+    }
+
+    public virtual void changeColor(int num)
+    {
+        bikes[numBike].parts[NumberOfPart].material.color = colors[num - 1];
+        bikes[numBike].parts[NumberOfPart].material.mainTexture = null;
+        bikes[numBike].parts[NumberOfPart].textureFilename = "none";
+    }
+
+    public virtual void LoadMenu()
+    {
+        UnityEngine.Object.Instantiate(mainMenu);
+        UnityEngine.Object.Destroy(gameObject);
+    }
+}

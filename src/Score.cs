@@ -1,0 +1,1105 @@
+using UnityEngine;
+
+using UnityEngine.UI;
+
+/// <summary>
+/// Tracks trick points while airborne, closes a line on landing with the combo multiplier, and
+/// reports results and missions when trigger reaches 3.
+/// </summary>
+public class Score : MonoBehaviour
+{
+	public ControllerStates cont;
+
+	public GameObject transaction;
+
+	public Text text;
+
+	public Text scre;
+
+	public Text comboText;
+
+	public float curCombo = 1f;
+
+	public GameObject Results;
+
+	public Text[] result;
+
+	public GameObject newRecord;
+
+	public int[] trick;
+
+	private int last;
+
+	private int lastWhip;
+
+	private int lastBar;
+
+	private int sum;
+
+	private string namedTricks;
+
+	private float deltaTime;
+
+	private int deltaTrick;
+
+	public float curScore;
+
+	public float bestScore;
+
+	public float[] countScore;
+
+	private bool finish;
+
+	public float[] line;
+
+	public string[] lineName;
+
+	private int r;
+
+	public MissionOnLevel mission;
+
+	public GameObject visualComplete;
+
+	private int lastScore;
+
+	public bool[] completedOnGame = new bool[4];
+
+	public int[] countTricksMissions = new int[4];
+
+	public float otherLines;
+
+	private bool fU;
+	
+	public virtual void Update()
+	{
+		if (cont.rbody != null)
+		{
+			// While both wheels are off the ground, trick detection, naming and scoring run every
+			// frame. The popup shows only what this jump has added since the last landing.
+			if (!cont.FGround && !cont.RGround && cont.trigger < 2 && cont.START)
+			{
+				Jump_score();
+				Named();
+				CurrentScore();
+				if (global::UnityEngine.Mathf.Floor(curScore-lastScore) > 0)
+				{
+					scre.text = "+" + global::UnityEngine.Mathf.Floor(curScore - lastScore);
+				}
+				return;
+			}
+			// A landing closes the line when at least one trick was logged, either in the chain
+			// (sum) or as a spin in trick[0]. The spin in slot 0 counts as one more trick in the
+			// analytics total.
+			if ((cont.FGround && cont.RGround && sum != 0) || (cont.FGround && cont.RGround && trick[0] != 0))
+			{
+				if (scre.text != "+0")
+				{
+					transaction.SetActive(true);
+				}
+				if (trick[0] != 0)
+				{
+					sum++;
+				}
+				if (sum != 0)
+				{
+					global::System.Collections.Generic.Dictionary<string,object> dictionary = new global::System.Collections.Generic.Dictionary<string, object>();
+					dictionary.Add("Tricks in line", sum);
+					global::UnityEngine.Analytics.Analytics.CustomEvent("Tricks", dictionary);
+				}
+				LineEnd();
+				r = 0;
+				// The whole chain is cleared on landing, so trick needs at least 20 entries.
+				// Clearing fU lets the next jump's spin bonus be added again.
+				while (r < 20)
+				{
+					trick[r] = 0;
+					r++;
+				}
+				fU = false;
+				sum = 0;
+				last = 0;
+				lastWhip = 0;
+				lastBar = 0;
+				// lastScore is the baseline for the "+N" popup on the next jump.
+				lastScore = ((int)(curScore));
+				scre.text = global::UnityEngine.Mathf.Floor(curScore).ToString();
+				return;
+			}
+			// finish makes the finish step run only once, even though trigger stays at 3 on later
+			// frames.
+			if (cont.trigger == 3 && !finish)
+			{
+				// The EditorPlay scene skips the leaderboard and mission saves, but it still shows
+				// the results.
+				if (global::UnityEngine.Application.loadedLevelName != "EditorPlay")
+				{
+					SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.SubmitScoreById(global::Locations.getLeaderboardIDByNameScene(global::UnityEngine.Application.loadedLevelName), ((long)(curScore)), string.Empty);
+					CheckMission();
+				}
+				OutResults();
+				finish = true;
+				return;
+			}
+			if ((cont.FGround && cont.RGround) && scre.text == "+0")
+			{
+				transaction.SetActive(true);
+				scre.text = global::UnityEngine.Mathf.Floor(curScore).ToString();
+				return;
+			}
+		}
+	}
+
+	public virtual void CheckMission()
+	{
+		int num = 0;
+		// Counts every mission saved as complete, over missions 0 to 11 on levels 0 to 10, before
+		// adding the new ones from this run. The loops do not go past those bounds.
+		for (int i = 0; i < 11; i++)
+		{
+			for (int j = 0; j < 12; j++)
+			{
+				if (global::UnityEngine.PlayerPrefs.GetInt(("CompleteMission_" + j) + "_" + i) == 1)
+				{
+					num++;
+				}
+			}
+		}
+		for (int k = 0; k < mission.curMission.Length; k++)
+		{
+			if (!mission.completedMission[k] && completedOnGame[k])
+			{
+				mission.completedMission[k] = true;
+				// The mission key is built from the level's mission block times 4, plus k. For
+				// example, block 2 and mission 1 give index 9.
+				global::UnityEngine.PlayerPrefs.SetInt(((("CompleteMission_" + ((global::UnityEngine.PlayerPrefs.GetInt("LevelOnMission_" + global::UnityEngine.Application.loadedLevelName) * 4) + k)) + "_") + global::UnityEngine.Application.loadedLevelName), 1);
+				num++;
+				// The else makes the second check run only when the first fails. So with Achiv_3
+				// unset, a count of exactly 120 unlocks Achiv_3 on this pass, not Achiv_4.
+				if (num >= 10 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_3"))
+				{
+					SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_3");
+					global::UnityEngine.PlayerPrefs.SetInt("Achiv_3", 1);
+				}
+				else
+				{
+					if (num == 120 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_4"))
+					{
+						SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_4");
+						global::UnityEngine.PlayerPrefs.SetInt("Achiv_4", 1);
+					}
+				}
+			}
+		}
+		mission.VisibleCompleted();
+	}
+
+	public virtual void LineEnd()
+	{
+		otherLines = 0;
+		int i;
+		// Lines fill up from index 0, and the first zero slot is the free one. A full array or a
+		// line worth exactly 0 breaks this scan.
+		for (i = 0; line[i] != 0; i++)
+		{
+			otherLines += line[i];
+		}
+		if (line[i] == 0)
+		{
+			// curScore still holds all closed lines plus this jump, so subtracting otherLines
+			// leaves this line's points before the multiplier. For example, 1500 - 1200 = 300, and
+			// with two tricks at x1.2 the line is worth 360.
+			line[i] = (curScore - otherLines) * curCombo;
+			lineName[i] = global::NameTrick.NamedTrick();
+			curScore = 0;
+			for (int j = 0; j < line.Length; j++)
+			{
+				curScore += line[j];
+			}
+		}
+		// This check runs even when no free slot was found, so line[i] may then be read out of
+		// range.
+		bestScore = global::UnityEngine.Mathf.Max(bestScore, line[i]);
+		bool flag = false;
+		// Missions are checked only outside contest runs, meaning neither contest key is set.
+		if (!global::UnityEngine.PlayerPrefs.HasKey("ContestID") && !global::UnityEngine.PlayerPrefs.HasKey("IContestID"))
+		{
+			for (int k = 0; k < mission.curMission.Length; k++)
+			{
+				if (completedOnGame[k] || mission.completedMission[k])
+				{
+					continue;
+				}
+				// Type 0 matches a named trick in any line, ignoring case. Type 1 needs one line
+				// to reach a target. Type 2 needs the level total to reach a target.
+				if (mission.curMission[k].typeMission == 0)
+				{
+					for (int l = 0; l < line.Length; l++)
+					{
+						// Each mission needs a non-null lineName entry for every slot, including
+						// empty ones.
+						if (lineName[l].ToLower() == mission.curMission[k].originalNameTrick.ToLower())
+						{
+							flag = true;
+							completedOnGame[k] = true;
+						}
+					}
+				}
+				else
+				{
+					if (mission.curMission[k].typeMission == 1)
+					{
+						if (mission.curMission[k].bestScore <= bestScore)
+						{
+							flag = true;
+							completedOnGame[k] = true;
+						}
+					}
+					else
+					{
+						if (mission.curMission[k].typeMission == 2 && mission.curMission[k].scoreOnLevel <= curScore)
+						{
+							flag = true;
+							completedOnGame[k] = true;
+						}
+					}
+				}
+			}
+			if (flag)
+			{
+				visualComplete.SetActive(true);
+			}
+		}
+		// Resetting num_spin after the line is closed keeps the landed spin from being scored
+		// again.
+		cont.num_spin = 0;
+	}
+
+	public virtual void OutResults()
+	{
+		// Reaching the results clears the second-chance flag, so the next Start counts a new game.
+		global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 0);
+		global::System.Collections.Generic.Dictionary<string, object> dictionary = new global::System.Collections.Generic.Dictionary<string, object>();
+		dictionary.Add("Level Score", curScore);
+		dictionary.Add("Best Score", bestScore);
+		global::UnityEngine.Analytics.Analytics.CustomEvent("Score", dictionary);
+		global::Stats.AddLevelScore(((int)(curScore)));
+		global::Stats.AddBestScore(((int)(bestScore)));
+		global::UnityEngine.PlayerPrefs.SetInt("GamePlayed", global::UnityEngine.PlayerPrefs.GetInt("GamePlayed") + 1);
+		// The else chain unlocks only one achievement per call. Past 500 games, Achiv_2 unlocks on
+		// the first call after Achiv_1 has already been set.
+		if (global::UnityEngine.PlayerPrefs.GetInt("GamePlayed") >= 100 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_1"))
+		{
+			SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_1");
+			global::UnityEngine.PlayerPrefs.SetInt("Achiv_1", 1);
+		}
+		else
+		{
+			if (global::UnityEngine.PlayerPrefs.GetInt("GamePlayed") >= 500 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_2"))
+			{
+				SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_2");
+				global::UnityEngine.PlayerPrefs.SetInt("Achiv_2", 1);
+			}
+			else
+			{
+				global::UnityEngine.Debug.Log("Game played: " + global::UnityEngine.PlayerPrefs.GetInt("GamePlayed"));
+			}
+		}
+	}
+
+	public virtual void CheckBestScore()
+	{
+		for (int i = 0; i < line.Length; i++)
+		{
+			bestScore = global::UnityEngine.Mathf.Max(bestScore, line[i]);
+		}
+	}
+
+	public virtual void CheckCombo()
+	{
+		int i = 1;
+		int num = 0;
+		int num2 = -1;
+		// The combo counts the spin in slot 0, then each run of equal entries in the chain once,
+		// stopping at the first zero. For example, chain [2,2,4] with a spin gives 3 tricks and
+		// 0.8 + 0.6 = x1.4.
+		if (trick[0] != 0)
+		{
+			num++;
+		}
+		// trick needs a zero after the last entry, or this loop reads past the end.
+		while (trick[i] != 0)
+		{
+			if (trick[i] != 0 && trick[i] != num2)
+			{
+				num++;
+				num2 = trick[i];
+			}
+			i++;
+		}
+		if (num != 0)
+		{
+			curCombo = 0.8f + 0.2f * num;
+			comboText.text = "X" + curCombo;
+		}
+		else
+		{
+			curCombo = 1;
+			comboText.text = string.Empty;
+		}
+	}
+
+	public virtual void CurrentScore()
+	{
+		// fU makes the spin bonus, which is 90 times the weight, apply once per jump. Values of
+		// 100 and above are the 1.7x versions.
+		if (!fU)
+		{
+			if (cont.num_spin == 10)
+			{
+				curScore = curScore + countScore[0] * 90;
+			}
+			else
+			{
+				if (cont.num_spin == 11)
+				{
+					curScore = curScore + countScore[1] * 90;
+				}
+				else
+				{
+					if (cont.num_spin == 12)
+					{
+						curScore = curScore + countScore[2] * 90;
+					}
+					else
+					{
+						if (cont.num_spin == 13)
+						{
+							curScore = curScore + countScore[2] * 90;
+						}
+						else
+						{
+							if (cont.num_spin == 14)
+							{
+								curScore = curScore + countScore[4] * 90;
+							}
+							else
+							{
+								if (cont.num_spin == 15)
+								{
+									curScore = curScore + countScore[22] * 90;
+								}
+								else
+								{
+									if (cont.num_spin == 100)
+									{
+										curScore = curScore + countScore[0] * 1.7f * 90;
+									}
+									else
+									{
+										if (cont.num_spin == 110)
+										{
+											curScore = curScore + countScore[1] * 1.7f * 90;
+										}
+										else
+										{
+											if (cont.num_spin == 120)
+											{
+												curScore = curScore + countScore[2] * 1.7f * 90;
+											}
+											else
+											{
+												if (cont.num_spin == 130)
+												{
+													curScore = curScore + countScore[2] * 1.7f * 90;
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			fU = true;
+		}
+		// Held tricks score every frame, scaled by deltaTime, so the points grow with how long the
+		// trick is held and not with the frame rate.
+		if (cont.tr.trick == 1 || cont.tr.trick == 101)
+		{
+			curScore = curScore + countScore[5] * 90 * global::UnityEngine.Time.deltaTime;
+		}
+		else
+		{
+			if (cont.tr.trick == 5)
+			{
+				curScore = curScore + countScore[6] * 90 * global::UnityEngine.Time.deltaTime;
+			}
+			else
+			{
+				if (cont.tr.trick == 51)
+				{
+					curScore = curScore + countScore[6] * 1.2f * 90 * global::UnityEngine.Time.deltaTime;
+				}
+				else
+				{
+					if (cont.tr.trick == 3)
+					{
+						curScore = curScore + countScore[7] * 90 * global::UnityEngine.Time.deltaTime;
+					}
+					else
+					{
+						if (cont.num_trick == 31 || cont.num_trick == 32)
+						{
+							curScore = curScore + countScore[8] * 90 * global::UnityEngine.Time.deltaTime;
+						}
+						else
+						{
+							if (cont.tr.trick == 6 && cont.standLeg == 1)
+							{
+								if (cont.tr.num_tw > 1)
+								{
+									// Past one rotation, the points per second grow with num_tw.
+									// For example, a weight of 3 with 2 rotations gives (1.8 × 2 /
+									// 1.7) × 90 ≈ 190.6 points per second.
+									curScore = curScore + (countScore[9] - 1.2f) * cont.tr.num_tw / 1.7f * 90 * global::UnityEngine.Time.deltaTime;
+								}
+								else
+								{
+									curScore = curScore + countScore[9] * 90 * global::UnityEngine.Time.deltaTime;
+								}
+							}
+							else
+							{
+								if (cont.tr.trick == 61 && cont.standLeg == 1)
+								{
+									if (cont.tr.num_tw > 1)
+									{
+										curScore = curScore + (countScore[9] - 1.2f) * cont.tr.num_tw / 1.7f * 90 * global::UnityEngine.Time.deltaTime;
+									}
+									else
+									{
+										curScore = curScore + (countScore[9] - 0.2f) * 90 * global::UnityEngine.Time.deltaTime;
+									}
+								}
+								else
+								{
+									if (cont.tr.trick == 50)
+									{
+										curScore = curScore + countScore[10] * 90 * global::UnityEngine.Time.deltaTime;
+									}
+									else
+									{
+										if (cont.tr.trick == 60)
+										{
+											curScore = curScore + countScore[11] * 90 * global::UnityEngine.Time.deltaTime;
+										}
+										else
+										{
+											if (cont.tr.trick == 7)
+											{
+												curScore = curScore + countScore[12] * 90 * global::UnityEngine.Time.deltaTime;
+											}
+											else
+											{
+												if (cont.tr.trick == 8)
+												{
+													curScore = curScore + countScore[13] * 90 * global::UnityEngine.Time.deltaTime;
+												}
+												else
+												{
+													if (cont.tr.trick == 9)
+													{
+														curScore = curScore + countScore[14] * 90 * global::UnityEngine.Time.deltaTime;
+													}
+													else
+													{
+														if (cont.tr.trick == 10)
+														{
+															curScore = curScore + countScore[15] * 90 * global::UnityEngine.Time.deltaTime;
+														}
+														else
+														{
+															if (cont.tr.trick == 11)
+															{
+																curScore = curScore + countScore[16] * 90 * global::UnityEngine.Time.deltaTime;
+															}
+															else
+															{
+																if (cont.tr.trick == 12)
+																{
+																	curScore = curScore + countScore[17] * 90 * global::UnityEngine.Time.deltaTime;
+																}
+																else
+																{
+																	if (cont.tr.trick == 13)
+																	{
+																		// An angleDecade of 360 or more earns 1.2 times the
+																		// base rate.
+																		if (cont.tr.angleDecade < 360)
+																		{
+																			curScore = curScore + countScore[18] * 90 * global::UnityEngine.Time.deltaTime;
+																		}
+																		else
+																		{
+																			curScore = curScore + countScore[18] * 1.2f * 90 * global::UnityEngine.Time.deltaTime;
+																		}
+																	}
+																	else
+																	{
+																		if (cont.tr.trick == 14)
+																		{
+																			curScore = curScore + countScore[19] * 90 * global::UnityEngine.Time.deltaTime;
+																		}
+																		else
+																		{
+																			if (cont.tr.trick == 15)
+																			{
+																				curScore = curScore + countScore[20] * 90 * global::UnityEngine.Time.deltaTime;
+																			}
+																			else
+																			{
+																				if (cont.tr.trick == 16)
+																				{
+																					curScore = curScore + countScore[21] * 90 * global::UnityEngine.Time.deltaTime;
+																				}
+																			}
+																		}
+																	}
+																}
+															}
+														}
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+		scre.text = global::UnityEngine.Mathf.Floor(curScore).ToString();
+	}
+
+	public virtual void Jump_score()
+	{
+		// Slot 0 holds this jump's spin type. Values 12 and 13, and 120 and 130, swap meaning when
+		// standLeg is 2, so the same move reads the same on either stance.
+		if (cont.num_spin == 10)
+		{
+			trick[0] = 1;
+		}
+		else
+		{
+			if (cont.num_spin == 11)
+			{
+				trick[0] = 2;
+			}
+			else
+			{
+				if ((cont.num_spin == 12 && cont.standLeg == 1) || (cont.num_spin == 13 && cont.standLeg == 2))
+				{
+					trick[0] = 3;
+				}
+				else
+				{
+					if ((cont.num_spin == 13 && cont.standLeg == 1) || (cont.num_spin == 12 && cont.standLeg == 2))
+					{
+						trick[0] = 4;
+					}
+					else
+					{
+						if (cont.num_spin == 14)
+						{
+							trick[0] = 5;
+						}
+						else
+						{
+							if (cont.num_spin == 15)
+							{
+								trick[0] = 6;
+							}
+							else
+							{
+								if (cont.num_spin == 100)
+								{
+									trick[0] = 7;
+								}
+								else
+								{
+									if (cont.num_spin == 110)
+									{
+										trick[0] = 20;
+									}
+									else
+									{
+										if ((cont.num_spin == 120 && cont.standLeg == 1) || (cont.num_spin == 130 && cont.standLeg == 2))
+										{
+											trick[0] = 30;
+										}
+										else
+										{
+											if ((cont.num_spin == 130 && cont.standLeg == 1) || (cont.num_spin == 120 && cont.standLeg == 2))
+											{
+												trick[0] = 40;
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+		// A new entry is added only when the trick changes. Each angle band, starting just above
+		// 390, adds one more entry through lastBar, so one long trick counts again at each stage.
+		if ((cont.tr.trick == 5 && cont.standLeg == 1) || (cont.tr.trick == 51 && cont.standLeg == 2))
+		{
+			if (last != 2)
+			{
+				sum++;
+				trick[sum] = 2;
+			}
+			lastWhip = 0;
+			if (!(cont.tr.angleBar <= 390) && !(cont.tr.angleBar >= 720) && lastBar == 0)
+			{
+				sum++;
+				trick[sum] = 2;
+				lastBar = 2;
+			}
+			else
+			{
+				if (!(cont.tr.angleBar <= 750) && !(cont.tr.angleBar >= 1050) && lastBar == 2)
+				{
+					sum++;
+					trick[sum] = 2;
+					lastBar = 3;
+				}
+				else
+				{
+					if (!(cont.tr.angleBar <= 1120) && !(cont.tr.angleBar >= 1400) && lastBar == 3)
+					{
+						sum++;
+						trick[sum] = 2;
+						lastBar = 4;
+					}
+					else
+					{
+						if (!(cont.tr.angleBar <= 1500) && lastBar == 4)
+						{
+							sum++;
+							trick[sum] = 2;
+							lastBar = 5;
+						}
+					}
+				}
+			}
+			last = 2;
+		}
+		else
+		{
+			if ((cont.tr.trick == 51 && cont.standLeg == 1) || (cont.tr.trick == 5 && cont.standLeg == 2))
+			{
+				if (last != 21)
+				{
+					sum++;
+					trick[sum] = 21;
+				}
+				lastWhip = 0;
+				if (!(cont.tr.angleBar <= 390) && !(cont.tr.angleBar >= 720) && lastBar == 0)
+				{
+					sum++;
+					trick[sum] = 21;
+					lastBar = 2;
+				}
+				else
+				{
+					if (!(cont.tr.angleBar <= 750) && !(cont.tr.angleBar >= 1050) && lastBar == 2)
+					{
+						sum++;
+						trick[sum] = 21;
+						lastBar = 3;
+					}
+					else
+					{
+						if (!(cont.tr.angleBar <= 1120) && !(cont.tr.angleBar >= 1400) && lastBar == 3)
+						{
+							sum++;
+							trick[sum] = 21;
+							lastBar = 4;
+						}
+						else
+						{
+							if (!(cont.tr.angleBar <= 1500) && lastBar == 4)
+							{
+								sum++;
+								trick[sum] = 21;
+								lastBar = 5;
+							}
+						}
+					}
+				}
+				last = 21;
+			}
+			else
+			{
+				if ((cont.tr.trick == 6 && cont.standLeg == 1) || (cont.tr.trick == 61 && cont.standLeg == 2))
+				{
+					if (last != 4)
+					{
+						sum++;
+						trick[sum] = 4;
+						// angleTw is reset when this trick starts, so its bands measure from the
+						// start of this trick.
+						cont.tr.angleTw = 0;
+					}
+					lastBar = 0;
+					if (!(cont.tr.angleTw <= 390) && !(cont.tr.angleTw >= 710) && lastWhip == 0)
+					{
+						sum++;
+						trick[sum] = 4;
+						lastWhip = 2;
+					}
+					else
+					{
+						if (!(cont.tr.angleTw <= 750) && !(cont.tr.angleTw >= 1050) && lastWhip == 2)
+						{
+							sum++;
+							trick[sum] = 4;
+							lastWhip = 3;
+						}
+						else
+						{
+							if (!(cont.tr.angleTw <= 1120) && !(cont.tr.angleTw >= 1400) && lastWhip == 3)
+							{
+								sum++;
+								trick[sum] = 4;
+								lastWhip = 4;
+							}
+							else
+							{
+								if (!(cont.tr.angleTw <= 1500) && lastWhip == 4)
+								{
+									sum++;
+									trick[sum] = 4;
+									lastWhip = 5;
+								}
+							}
+						}
+					}
+					last = 4;
+				}
+				else
+				{
+					if ((cont.tr.trick == 61 && cont.standLeg == 1) || (cont.tr.trick == 6 && cont.standLeg == 2))
+					{
+						if (last != 41)
+						{
+							sum++;
+							trick[sum] = 41;
+							cont.tr.angleTw = 0;
+						}
+						lastBar = 0;
+						if (!(cont.tr.angleTw <= 390) && !(cont.tr.angleTw >= 710) && lastWhip == 0)
+						{
+							sum++;
+							trick[sum] = 41;
+							lastWhip = 2;
+						}
+						else
+						{
+							if (!(cont.tr.angleTw <= 750) && !(cont.tr.angleTw >= 1050) && lastWhip == 2)
+							{
+								sum++;
+								trick[sum] = 41;
+								lastWhip = 3;
+							}
+							else
+							{
+								if (!(cont.tr.angleTw <= 1120) && !(cont.tr.angleTw >= 1400) && lastWhip == 3)
+								{
+									sum++;
+									trick[sum] = 41;
+									lastWhip = 4;
+								}
+								else
+								{
+									if (!(cont.tr.angleTw <= 1500) && lastWhip == 4)
+									{
+										sum++;
+										trick[sum] = 41;
+										lastWhip = 5;
+									}
+								}
+							}
+						}
+						last = 41;
+					}
+					else
+					{
+						if (cont.tr.trick == 13)
+						{
+							if (last != 13)
+							{
+								sum++;
+								trick[sum] = 13;
+							}
+							lastBar = 0;
+							if (cont.tr.angleDecade > 390 && cont.tr.angleDecade < 710 && lastWhip == 0)
+							{
+								sum++;
+								trick[sum] = 13;
+								lastWhip = 2;
+							}
+							else
+							{
+								if (cont.tr.angleDecade > 750 && cont.tr.angleDecade < 1050 && lastWhip == 2)
+								{
+									sum++;
+									trick[sum] = 13;
+									lastWhip = 3;
+								}
+								else
+								{
+									if (cont.tr.angleDecade > 1120 && cont.tr.angleDecade < 1400 && lastWhip == 3)
+									{
+										sum++;
+										trick[sum] = 13;
+										lastWhip = 4;
+									}
+									else
+									{
+										if (cont.tr.angleDecade > 1500 && lastWhip == 4)
+										{
+											sum++;
+											trick[sum] = 13;
+											lastWhip = 5;
+										}
+									}
+								}
+							}
+							last = 13;
+						}
+						else
+						{
+							if (cont.tr.trick == 1)
+							{
+								if (last != 1)
+								{
+									sum++;
+									trick[sum] = 1;
+								}
+								last = 1;
+							}
+							else
+							{
+								if (cont.tr.trick == 2)
+								{
+									if (last != 2)
+									{
+										sum++;
+										trick[sum] = 2;
+									}
+									last = 2;
+								}
+								else
+								{
+									if (cont.tr.trick == 3)
+									{
+										if (last != 3)
+										{
+											sum++;
+											trick[sum] = 3;
+										}
+										last = 3;
+									}
+									else
+									{
+										if (cont.tr.trick == 50)
+										{
+											if (last != 50)
+											{
+												sum++;
+												trick[sum] = 5;
+											}
+											last = 50;
+										}
+										else
+										{
+											if (cont.tr.trick == 60)
+											{
+												if (last != 60)
+												{
+													sum++;
+													trick[sum] = 6;
+												}
+												last = 60;
+											}
+											else
+											{
+												if (cont.tr.trick == 7)
+												{
+													if (last != 7)
+													{
+														sum++;
+														trick[sum] = 7;
+													}
+													last = 7;
+												}
+												else
+												{
+													if (cont.tr.trick == 8)
+													{
+														if (last != 8)
+														{
+															sum++;
+															trick[sum] = 8;
+														}
+														last = 8;
+													}
+													else
+													{
+														if (cont.tr.trick == 9)
+														{
+															if (last != 9)
+															{
+																sum++;
+																trick[sum] = 9;
+															}
+															last = 9;
+														}
+														else
+														{
+															if (cont.tr.trick == 10)
+															{
+																if (last != 10)
+																{
+																	sum++;
+																	trick[sum] = 10;
+																}
+																last = 10;
+															}
+															else
+															{
+																if (cont.tr.trick == 11)
+																{
+																	if (last != 11)
+																	{
+																		sum++;
+																		trick[sum] = 11;
+																	}
+																	last = 11;
+																}
+																else
+																{
+																	if (cont.tr.trick == 12)
+																	{
+																		if (last != 12)
+																		{
+																			sum++;
+																			trick[sum] = 12;
+																		}
+																		last = 12;
+																	}
+																	else
+																	{
+																		if (cont.tr.trick == 14)
+																		{
+																			if (last != 14)
+																			{
+																				sum++;
+																				trick[sum] = 14;
+																			}
+																			last = 14;
+																		}
+																		else
+																		{
+																			if (cont.tr.trick == 15)
+																			{
+																				if (last != 15)
+																				{
+																					sum++;
+																					trick[sum] = 15;
+																				}
+																				last = 15;
+																			}
+																			else
+																			{
+																				if (cont.tr.trick == 16)
+																				{
+																					if (last != 16)
+																					{
+																						sum++;
+																						trick[sum] = 16;
+																					}
+																					last = 16;
+																				}
+																				else
+																				{
+																					// Any other num_trick must stay unchanged for more
+																					// than 0.1 seconds before it is added. This stops
+																					// short flickers from entering the chain.
+																					if (cont.num_trick != 0 && cont.num_trick != deltaTrick)
+																					{
+																						deltaTrick = cont.num_trick;
+																						deltaTime = global::UnityEngine.Time.time;
+																					}
+																					else
+																					{
+																						if (last != cont.num_trick && cont.num_trick != 0 && deltaTrick == cont.num_trick && !(global::UnityEngine.Time.time - deltaTime <= 0.1f))
+																						{
+																							last = cont.num_trick;
+																							sum++;
+																							trick[sum] = cont.num_trick;
+																						}
+																						else
+																						{
+																							// When no trick is active at all, the state is reset
+																							// so the same trick can be counted again.
+																							if (cont.num_trick == 0 && cont.tr.trick == 0)
+																							{
+																								last = 0;
+																								lastBar = 0;
+																								lastWhip = 0;
+																								deltaTrick = 0;
+																							}
+																						}
+																					}
+																				}
+																			}
+																		}
+																	}
+																}
+															}
+														}
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+		CheckCombo();
+	}
+
+	public virtual void Named()
+	{
+		// Only the first ten slots are copied for naming, so longer chains are cut short in the
+		// trick text.
+		for (int i = 0; i < 10; i++)
+		{
+			global::NameTrick.trick[i] = trick[i];
+		}
+		text.text = global::NameTrick.namedTricks;
+		global::NameTrick.NamedTrickOnGame();
+	}
+}

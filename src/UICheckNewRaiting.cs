@@ -1,0 +1,32 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class UICheckNewRaiting : MonoBehaviour
+{
+	public GameObject @object;
+
+	public UICheckNewRaiting()
+	{
+	}
+
+	public virtual void Start()
+	{
+		// Values left from before this screen are dropped. Only changes made while it runs pop up.
+		PlayerPrefs.DeleteKey("UpdateRaiting");
+	}
+
+	public virtual void Update()
+	{
+		if (PlayerPrefs.HasKey("UpdateRaiting"))
+		{
+			Text text = (Text)(object)((Component)@object.transform.GetChild(0x1)).gameObject.GetComponent(typeof(Text));
+			text.text = RuntimeServices.op_Addition("+", PlayerPrefs.GetInt("UpdateRaiting"));
+			@object.SetActive(true);
+			// Cleared after display, so each value shows once.
+			PlayerPrefs.DeleteKey("UpdateRaiting");
+		}
+	}
+}
