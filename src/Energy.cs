@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// The rider's energy: tricks spend difEnergy, and it regenerates at speedRegen per second up to
+/// maxEnergy.
+/// </summary>
+[System.Serializable]
+public class Energy : MonoBehaviour
+{
+	public float difEnergy = 100;
+	public float maxEnergy = 100;
+	public float speedRegen = 5;
+
+	public virtual void Update()
+	{
+		difEnergy = Mathf.MoveTowards(difEnergy, maxEnergy, speedRegen * Time.deltaTime);
+	}
+}
