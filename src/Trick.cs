@@ -268,10 +268,10 @@ public class Trick : MonoBehaviour
             if(IK2.solvers.leftHand.IKPositionWeight> 0.35f) IK2.solvers.leftHand.IKPositionWeight = Mathf.MoveTowards(IK2.solvers.leftHand.IKPositionWeight,1,20 * Time.deltaTime);
             if(IK2.solvers.rightFoot.IKPositionWeight> 0.35f) IK2.solvers.rightFoot.IKPositionWeight = Mathf.MoveTowards(IK2.solvers.rightFoot.IKPositionWeight,1,20 * Time.deltaTime);
             if(IK2.solvers.leftFoot.IKPositionWeight> 0.35f) IK2.solvers.leftFoot.IKPositionWeight= Mathf.MoveTowards(IK2.solvers.leftFoot.IKPositionWeight, 1, 20 * Time.deltaTime);
-            // The next trick may start only while all limb weights are at or below 0.35. Update
-            // checks this before it dispatches a trick.
-            if (CompleteTrick(0.35f)) defPoseForTrick = true;
-            else defPoseForTrick = false;
+            // The next trick may start only once the limbs are back in the default pose, not all
+            // at or below 0.35. Update checks this before it dispatches a trick.
+            if (CompleteTrick(0.35f)) defPoseForTrick = false;
+            else defPoseForTrick = true;
         }
         def.IK.solvers.rightFoot.bendGoal = def.ad[8];
         def.IK.solvers.leftFoot.bendGoal = def.ad[9];

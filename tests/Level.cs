@@ -1,0 +1,165 @@
+// The objects that a level scene holds, built as the scene would hold them. Where Unity would
+// deserialize the scene's data (the rider's IK targets, the recorded ride), a loop fills it in.
+using System.Reflection;
+using RootMotion.FinalIK;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Level
+{
+	public readonly ControllerStates cont;
+	public readonly CheckAngleSpin check;
+	public readonly Score score;
+	public readonly MissionOnLevel mission;
+	public readonly Restart restart;
+	public readonly UISecondChanseTrain secondChance;
+	public readonly Trick trick;
+	public readonly Spin spin;
+	public readonly RigidbodyBike body;
+	public readonly BipedIK ik;
+
+	public Level(string scene, int rideFrames = 300)
+	{
+		Engine.LoadScene(scene);
+		PlayerPrefs.SetInt("Bike", 1);
+		GameObject gui = new GameObject("GUI") { tag = "GUI" };
+		gui.SetActive(false);
+		cont = gui.AddComponent<ControllerStates>();
+		cont.E = gui.AddComponent<Energy>();
+		cont.dead = gui.AddComponent<CrashHandler>();
+		cont.Parse = gui.AddComponent<Parse>();
+		cont.Parse.result = new ParseFrame[rideFrames];
+		for (int i = 0; i < rideFrames; i++) cont.Parse.result[i] = new ParseFrame { bikeRot = new Vector3(0, 90, 0), WheelRrpm = 300, WheelFrpm = 300 };
+		cont.R = Host_Obj("R", gui.transform).AddComponent<JoystickJAVA>();
+		cont.L = Host_Obj("L", gui.transform).AddComponent<JoystickJAVA>();
+		cont.skill.flip = 6;
+		cont.skill.threesixty = 6;
+		cont.skill.superman = 1;
+		cont.distance_jump = 4;
+
+		GameObject panel = Host_Obj("SecondChance", gui.transform);
+		secondChance = panel.AddComponent<UISecondChanseTrain>();
+		secondChance.txt = Text("time", panel.transform);
+		secondChance.animTxt = Text("anim", panel.transform);
+		secondChance.animObj = Host_Obj("animObj", panel.transform);
+		secondChance.crashedWindow = Host_Obj("Crashed", gui.transform, false);
+		UICrash crash = secondChance.crashedWindow.AddComponent<UICrash>();
+		crash.scr = Text("score", secondChance.crashedWindow.transform);
+		secondChance.btnGold = Host_Obj("gold", panel.transform).AddComponent<Button>();
+		secondChance.btnAds = Host_Obj("ads", panel.transform).AddComponent<Button>();
+		panel.SetActive(false);
+		cont.dead.crashWindow = panel;
+
+		check = gui.AddComponent<CheckAngleSpin>();
+		check.image = Host_Obj("bar", gui.transform, false).AddComponent<Image>();
+		check.text = new[] { Text("spinText", gui.transform) };
+
+		mission = gui.AddComponent<MissionOnLevel>();
+		mission.text = new Text[4];
+		mission.checkBox = new GameObject[4];
+		mission.completedMission = new bool[4];
+		mission.curMission = new trickOnMission[4];
+		for (int i = 0; i < 4; i++)
+		{
+			mission.text[i] = Text("mission" + i, gui.transform);
+			mission.checkBox[i] = Host_Obj("check" + i, gui.transform);
+			mission.curMission[i] = new trickOnMission();
+		}
+
+		score = gui.AddComponent<Score>();
+		score.cont = cont;
+		score.mission = mission;
+		score.transaction = Host_Obj("transaction", gui.transform, false);
+		score.text = Text("trickText", gui.transform);
+		score.scre = Text("scoreText", gui.transform);
+		score.comboText = Text("comboText", gui.transform);
+		score.Results = Host_Obj("Results", gui.transform, false);
+		score.result = new[] { Text("r0", gui.transform), Text("r1", gui.transform) };
+		score.newRecord = Host_Obj("newRecord", gui.transform, false);
+		score.visualComplete = Host_Obj("visualComplete", gui.transform, false);
+		score.trick = new int[20];
+		score.line = new float[20];
+		score.lineName = new string[20];
+		for (int i = 0; i < 20; i++) score.lineName[i] = string.Empty;
+		score.countScore = new float[23];
+		for (int i = 0; i < 23; i++) score.countScore[i] = 1 + i * 0.1f;
+
+		gui.AddComponent<TimeManager>().cont = cont;
+		restart = gui.AddComponent<Restart>();
+		restart.cont = cont;
+		restart.dmg = gui.AddComponent<Damage>();
+		restart.ad = gui.AddComponent<UnityAds>();
+		restart.prefabTrigger = new GameObject[10];
+		for (int i = 0; i < 10; i++) restart.prefabTrigger[i] = new GameObject("Trigger_" + i) { active = false };
+
+		GameObject bike = new GameObject("Bike");
+		bike.SetActive(false);
+		cont.rbody = bike.transform;
+		cont.WheelF = Host_Obj("WheelF", bike.transform).AddComponent<WheelCollider>();
+		cont.WheelR = Host_Obj("WheelR", bike.transform).AddComponent<WheelCollider>();
+		cont.WheelF.isGrounded = cont.WheelR.isGrounded = true;
+		cont.WheelF.rpm = cont.WheelR.rpm = 300;
+		trick = bike.AddComponent<Trick>();
+		spin = bike.AddComponent<Spin>();
+		body = bike.AddComponent<RigidbodyBike>();
+		trick.cont = spin.cont = body.cont = cont;
+		cont.tr = trick;
+		cont.bike = new[] { new BikeOnGame { tr = trick, rbody = bike.transform } };
+		GameObject rider = Host_Obj("Rider", bike.transform);
+		ik = rider.AddComponent<BipedIK>();
+		rider.AddComponent<TargetOffsets>();
+		trick.IK2 = ik;
+		Fill(trick, bike.transform);
+		Fill(spin, bike.transform);
+		Fill(body, bike.transform);
+		foreach (FieldInfo f in typeof(Trick).GetFields())
+		{
+			if (f.GetValue(trick) is Target_trick t)
+			{
+				Fill(t, Host_Obj(f.Name, bike.transform).transform);
+				t.energy = 10;
+			}
+		}
+		trick.threeSixtyEnergy = trick.backFlipEnergy = trick.frontFlipEnergy = 20;
+		trick.tailwhip.speed = trick.tailwhipSpeed / 3;
+		trick.opotailwhip.speed = trick.opotailwhipSpeed / 3;
+
+		gui.SetActive(true);
+		bike.SetActive(true);
+	}
+
+	/// <summary>Gives every unset Transform of the object a target of its own, as the scene's data would.</summary>
+	private static void Fill(object target, Transform parent)
+	{
+		foreach (FieldInfo f in target.GetType().GetFields())
+		{
+			if (f.FieldType == typeof(Transform) && f.GetValue(target) == null)
+				f.SetValue(target, Host_Obj(f.Name, parent).transform);
+			else if (f.FieldType == typeof(Transform[]))
+			{
+				Transform[] list = new Transform[10];
+				for (int i = 0; i < list.Length; i++) list[i] = Host_Obj(f.Name + i, parent).transform;
+				f.SetValue(target, list);
+			}
+		}
+	}
+
+	/// <summary>The wheels touch or leave the ground, as the physics would set them.</summary>
+	public void Ground(bool down)
+	{
+		cont.WheelF.isGrounded = cont.WheelR.isGrounded = down;
+	}
+
+	private static GameObject Host_Obj(string name, Transform parent, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent, false);
+		go.SetActive(active);
+		return go;
+	}
+
+	private static Text Text(string name, Transform parent)
+	{
+		return Host_Obj(name, parent).AddComponent<Text>();
+	}
+}
