@@ -52,6 +52,13 @@ public class ControllerStates : MonoBehaviour
 	public bool GOBRepeat;
 	public int[] GOBTrickData = new int[10];
 
+	public virtual void Start()
+	{
+		// A second-chance reload resumes from the frame that Restart saved.
+		if (PlayerPrefs.GetInt("ResetDeath") == 1)
+			currentFrame = PlayerPrefs.GetInt("PrevioseFrame");
+	}
+
 	public virtual void Update()
 	{
 		FGround = WheelF.isGrounded;

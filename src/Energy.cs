@@ -11,6 +11,16 @@ public class Energy : MonoBehaviour
 	public float maxEnergy = 100;
 	public float speedRegen = 5;
 
+	public virtual void Start()
+	{
+		// A second-chance reload resumes with the energy that Restart saved.
+		if (PlayerPrefs.GetInt("ResetDeath") == 1)
+		{
+			difEnergy = PlayerPrefs.GetInt("PrevioseEnergy");
+			speedRegen = PlayerPrefs.GetInt("PrevioseSpeedRegen");
+		}
+	}
+
 	public virtual void Update()
 	{
 		difEnergy = Mathf.MoveTowards(difEnergy, maxEnergy, speedRegen * Time.deltaTime);

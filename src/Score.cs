@@ -69,6 +69,21 @@ public class Score : MonoBehaviour
 	public float otherLines;
 
 	private bool fU;
+
+	public virtual void Start()
+	{
+		// A second-chance reload resumes with the score and missions that Restart saved.
+		if (global::UnityEngine.PlayerPrefs.GetInt("ResetDeath") == 1)
+		{
+			curScore = global::UnityEngine.PlayerPrefs.GetInt("PrevioseScore");
+			bestScore = global::UnityEngine.PlayerPrefs.GetInt("PrevioseBestScore");
+			string completed = global::UnityEngine.PlayerPrefs.GetString("PrevCompletedMission");
+			for (int i = 0; i < completed.Length; i++)
+			{
+				completedOnGame[i] = completed[i] == '1';
+			}
+		}
+	}
 	
 	public virtual void Update()
 	{

@@ -1,0 +1,94 @@
+using UnityEngine;
+using Xunit;
+
+public class RestartTests : Host
+{
+	private Level Crash()
+	{
+		Player.check();
+		Level level = new Level("Level_01");
+		Engine.Frames(30);
+		level.cont.num_trick = level.cont.jPositionTrick = 4;
+		level.cont.trigger = 1;
+		level.Ground(false);
+		Engine.Frame();
+		level.cont.trigger = 0;
+		Engine.Frames(10);
+		level.Ground(true);
+		Engine.Frames(2);
+		Assert.True(level.secondChance.gameObject.activeSelf);
+		return level;
+	}
+
+	[Fact]
+	public void A_second_chance_with_gold_reloads_the_level_and_resumes_the_run()
+	{
+		Level level = Crash();
+		level.score.curScore = 400;
+		level.score.bestScore = 250;
+		level.score.completedOnGame[1] = true;
+		level.cont.E.difEnergy = 42;
+		int frame = level.cont.currentFrame;
+		level.restart.BuyGoldSecondChance();
+		Assert.Equal(3, Player.gold);
+		Engine.Frame();
+		Assert.False(level.cont);
+
+		level = new Level("Level_01");
+		Engine.Frame();
+		Assert.Equal(frame + 5 + 1, level.cont.currentFrame);
+		Assert.Equal(400, level.score.curScore);
+		Assert.Equal(250, level.score.bestScore);
+		Assert.Equal(new[] { false, true, false, false }, level.score.completedOnGame);
+		Assert.Equal(42, level.cont.E.difEnergy, 0);
+		Assert.Equal(1, Stats.gamePlayed);
+	}
+
+	[Fact]
+	public void The_crash_panel_counts_down_and_offers_gold_only_with_two()
+	{
+		Player.check();
+		Player.buyItemByGold(4);
+		Level level = Crash();
+		Engine.Frame();
+		Assert.False(level.secondChance.btnGold.interactable);
+		Assert.True(level.secondChance.btnAds.interactable);
+		Assert.Equal("10", level.secondChance.txt.text);
+		Engine.Frames(500);
+		Assert.True(level.secondChance.crashedWindow.activeSelf);
+		level.restart.ShowAd();
+		Engine.Frames(2);
+		Assert.Equal("Level_01", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("ResetDeath"));
+	}
+
+	[Fact]
+	public void Restart_damages_the_bike_and_a_broken_bike_goes_back_to_the_menu()
+	{
+		Level level = Crash();
+		level.restart.RestartLevel();
+		Assert.Equal(90, Player.GetCurrentStrength());
+		Engine.Frame();
+		Assert.Equal("Level_01", Application.loadedLevelName);
+		PlayerPrefs.SetString("BIKE_1", Crypt.Encrypt("1"));
+		level = new Level("Level_01");
+		level.restart.RestartLevel();
+		Engine.Frame();
+		Assert.Equal("Splash", Application.loadedLevelName);
+		Assert.Equal("Level_00", PlayerPrefs.GetString("LevelForLoad"));
+	}
+
+	[Fact]
+	public void The_crash_window_counts_the_score_up()
+	{
+		GameObject window = Obj("Crashed", null, false);
+		UICrash crash = window.AddComponent<UICrash>();
+		crash.scr = Text("score", window.transform);
+		crash.scr.text = "500";
+		window.SetActive(true);
+		Engine.Frame();
+		Assert.Equal("10", crash.scr.text);
+		Engine.Frames(60);
+		Assert.Equal("500", crash.scr.text);
+	}
+}
