@@ -193,7 +193,7 @@ public class CheckAngleSpin : MonoBehaviour {
 		// 360, then opposite 360, so only one trick is armed per takeoff.
 		if(valueFlip >= 0.8f && cont.skill.flip >= 4 || 
 		cont.GOBTrickData[0] == 100){
-			if(cont.tr.flip.energy <= cont.E.difEnergy*1.5f){
+			if(cont.tr.flip.energy*1.5f <= cont.E.difEnergy){
 				cont.num_spin = 100;
 			}else{
 				lowEnergy = true;
@@ -255,12 +255,11 @@ public class CheckAngleSpin : MonoBehaviour {
 			}
 
 			cont.angle_spin_v = 720 + cont.angle_front;
-			// Frontflips store a negative vertical speed, so the cap check below compares a
-			// negative number against 7.
+			// Frontflips store a negative vertical speed, so the cap is -7.
 			cont.speed_spin_v = -(cont.angle_spin_v/360)
 			*(10-cont.distance_jump);
-			if(cont.speed_spin_v > 7 && cont.skill.flip == 6){
-				cont.speed_spin_v = 7;
+			if(cont.speed_spin_v < -7 && cont.skill.flip == 6){
+				cont.speed_spin_v = -7;
 				death = true;
 			}
 			

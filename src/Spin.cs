@@ -489,7 +489,7 @@ public class Spin : MonoBehaviour
                     tempRot.eulerAngles = tempVec;
                     testTransform.localRotation = tempRot;
                 }
-                if (cont.angle_landing == 180.2f)
+                else if (cont.angle_landing == 180.2f)
                 {
                     float tempBackFlip = testTransform.localRotation.eulerAngles.y + defSpinAngle;
                     Quaternion tempRot = testTransform.localRotation;

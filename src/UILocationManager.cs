@@ -181,7 +181,7 @@ public class UILocationManager : MonoBehaviour
 	public void BuyLocationGold()
 	{
 		// Only a successful purchase saves the flag; on failure nothing changes.
-		if (Player.buyItemByCash(cost))
+		if (Player.buyItemByGold(cost))
 		{
 			PlayerPrefs.SetInt("Open_" + LocList[currentLoc].nameLevel, 1);
 			CheckOpenedLocation();            

@@ -54,7 +54,7 @@ public class UIOffer : MonoBehaviour
         int currentTime = timestemp - GetTickCount();
 
         for (int i = 0; i < timers.Length; i++)
-            timers[i].text = String.Format("{0:D2}:{1:D2}:{2:D2}", (int)(currentTime / (60 * 60)), (int)(currentTime / 60), (int)(currentTime % 60));
+            timers[i].text = String.Format("{0:D2}:{1:D2}:{2:D2}", (int)(currentTime / (60 * 60)), (int)(currentTime / 60 % 60), (int)(currentTime % 60));
 
 
         if (PlayerPrefs.GetInt(nameOffer) + PlayerPrefs.GetInt(nameOffer + "_StartTime") < GetTickCount())

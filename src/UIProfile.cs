@@ -126,8 +126,8 @@ public class UIProfile : MonoBehaviour {
 		
 		errorMsg.text = string.Empty;
 		
-		// Allows up to 12 characters, although the message says 13.
-		if(login.text.Length < 13) {
+		// Allows up to 13 characters, as the message says.
+		if(login.text.Length <= 13) {
 			
 			StartCoroutine(Player.changePlayerlogin(login.text));
 			errorMsg.text = string.Empty;

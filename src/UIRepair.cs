@@ -42,7 +42,6 @@ public class UIRepair : MonoBehaviour {
 		// Если денег хватает на ремонт
 		if(Player.buyItemByCash(int.Parse(costRepair.text))) {
 			
-			Player.buyItemByCash(int.Parse(costRepair.text));
 			// Passes -(100 - strength), the amount of missing strength, to the bike status change.
 			Player.changeBikeStatus(-100  + Player.GetCurrentStrength());
 			
