@@ -10,4 +10,14 @@ public class NameTrickTests : Host
 		Assert.Equal("360 \nDOUBLE TAILWHIP \n", NameTrick.NamedTrickOnGame());
 		Assert.Equal("360 + Double tailwhip + ", NameTrick.NamedTrick());
 	}
+
+	[Theory]
+	[InlineData("0|4|4|4", "Triple tailwhip + ")]
+	[InlineData("0|2|2|2|2|2", "Insane barspin + ")]
+	[InlineData("0|4|4|41|41", "Double tailwhip + Double oppo tailwhip + ")]
+	[InlineData("1|4|1|4", "Backflip + Tailwhip + X-up + Tailwhip + ")]
+	public void A_run_of_equal_spins_is_named_once_and_another_move_starts_a_new_run(string codes, string name)
+	{
+		Assert.Equal(name, NameTrick.GetNameTrick(codes));
+	}
 }
