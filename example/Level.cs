@@ -1,5 +1,6 @@
-// The objects that a level scene holds, built as the scene would hold them. Where Unity would
-// deserialize the scene's data (the rider's IK targets, the recorded ride), a loop fills it in.
+// The objects that a level scene holds, built as the scene would hold them, for the example and the
+// tests. Where Unity would deserialize the scene's data (the rider's IK targets, the recorded ride),
+// a loop fills it in.
 using System.Reflection;
 using RootMotion.FinalIK;
 using UnityEngine;
