@@ -151,6 +151,15 @@ public class Level
 		cont.WheelF.isGrounded = cont.WheelR.isGrounded = down;
 	}
 
+	/// <summary>The wheels leave the ramp: the track's trigger is 1 for that frame, then 0.</summary>
+	public void TakeOff()
+	{
+		cont.trigger = 1;
+		Ground(false);
+		Engine.Frame();
+		cont.trigger = 0;
+	}
+
 	private static GameObject Host_Obj(string name, Transform parent, bool active = true)
 	{
 		GameObject go = new GameObject(name);

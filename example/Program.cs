@@ -17,10 +17,7 @@ Input.heldKeys.Clear();
 Console.WriteLine("Charged on the ground: " + level.check.text[0].text);
 
 level.cont.num_trick = level.cont.jPositionTrick = 4;
-level.cont.trigger = 1;
-level.Ground(false);
-Engine.Frame();
-level.cont.trigger = 0;
+level.TakeOff();
 Engine.Frames(5);
 level.cont.num_trick = level.cont.jPositionTrick = 0;
 Engine.Frames(60);

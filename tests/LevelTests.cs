@@ -11,14 +11,6 @@ public class LevelTests : Host
 		return level;
 	}
 
-	private static void TakeOff(Level level)
-	{
-		level.cont.trigger = 1;
-		level.Ground(false);
-		Engine.Frame();
-		level.cont.trigger = 0;
-	}
-
 	[Fact]
 	public void Holding_F_charges_a_720_and_leaving_the_ground_arms_it()
 	{
@@ -31,7 +23,7 @@ public class LevelTests : Host
 		Assert.Equal("720", level.check.text[0].text);
 		Input.heldKeys.Clear();
 		level.cont.transfer_angle = 30;
-		TakeOff(level);
+		level.TakeOff();
 		Assert.Equal(120, level.cont.num_spin);
 		Assert.Equal(750, level.cont.angle_spin_h);
 		Assert.Equal(750f / 360 * 6, level.cont.speed_spin_h, 3);
@@ -46,7 +38,7 @@ public class LevelTests : Host
 		Input.heldKeys.Add(KeyCode.F);
 		Engine.Frames(5);
 		Input.heldKeys.Clear();
-		TakeOff(level);
+		level.TakeOff();
 		Assert.Equal(12, level.cont.num_spin);
 		Quaternion before = level.cont.rbody.localRotation;
 		Engine.Frames(30);
@@ -59,7 +51,7 @@ public class LevelTests : Host
 	{
 		Level level = Ride();
 		level.cont.num_trick = level.cont.jPositionTrick = 4;
-		TakeOff(level);
+		level.TakeOff();
 		Engine.Frame();
 		Assert.Equal(6, level.trick.trick);
 		Engine.Frames(5);
@@ -77,7 +69,7 @@ public class LevelTests : Host
 	{
 		Level level = Ride();
 		level.cont.num_trick = level.cont.jPositionTrick = 4;
-		TakeOff(level);
+		level.TakeOff();
 		Engine.Frames(5);
 		level.cont.num_trick = level.cont.jPositionTrick = 0;
 		Assert.True(level.score.curScore > 0);

@@ -9,10 +9,7 @@ public class RestartTests : Host
 		Level level = new Level("Level_01");
 		Engine.Frames(30);
 		level.cont.num_trick = level.cont.jPositionTrick = 4;
-		level.cont.trigger = 1;
-		level.Ground(false);
-		Engine.Frame();
-		level.cont.trigger = 0;
+		level.TakeOff();
 		Engine.Frames(10);
 		level.Ground(true);
 		Engine.Frames(2);

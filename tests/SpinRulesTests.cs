@@ -14,10 +14,7 @@ public class SpinRulesTests : Host
 		Input.heldKeys.Add(key);
 		Engine.Frames(frames);
 		Input.heldKeys.Clear();
-		level.cont.trigger = 1;
-		level.Ground(false);
-		Engine.Frame();
-		level.cont.trigger = 0;
+		level.TakeOff();
 		return level;
 	}
 
