@@ -40,40 +40,16 @@ namespace UnityEngine
             return Engine.Clone(original, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Engine.Clone(original, parent);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = Engine.Clone(original, null);
-            Transform t = copy is GameObject go ? go.transform : ((Component)copy).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-        public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
+        public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
-        public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.kept = true;
-        }
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool selfActive = true;
-        internal bool kept;
         public string tag = "Untagged";
         public int layer;
 
@@ -110,8 +86,6 @@ namespace UnityEngine
             if (was != now) Engine.ActiveChanged(this, now);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public Component AddComponent(Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type) && components.Count > 0)
@@ -145,22 +119,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
-        public T GetComponentInChildren<T>()
-        {
-            foreach (GameObject go in Engine.Tree(this))
-            {
-                if (go.activeInHierarchy && go.GetComponent(typeof(T)) is Component c) return (T)(object)c;
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
             {
@@ -191,8 +152,6 @@ namespace UnityEngine
         {
             return Engine.objects.FirstOrDefault(go => !go.destroyed && go.activeInHierarchy && go.tag == tag);
         }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 
     public class Component : Object
@@ -207,19 +166,13 @@ namespace UnityEngine
 
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
-        public bool CompareTag(string t) { return owner.tag == t; }
-
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
 
         public Component GetComponent(string type) { return owner.GetComponent(type); }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -236,8 +189,6 @@ namespace UnityEngine
                 if (owner != null && owner.activeInHierarchy) Engine.EnabledChanged(this, value);
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && owner.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -246,22 +197,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
-        }
-
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
-
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time)); }
-
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -292,7 +228,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
-        private static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
+        private static readonly List<Object> pendingDestroy = new List<Object>();
         private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         private static float fixedTime;
         internal static string pendingScene;
@@ -322,7 +258,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToList())
             {
-                if (!go.kept && go.transform.parent == null) DestroyNow(go);
+                if (go.transform.parent == null) DestroyNow(go);
             }
             coroutines.RemoveAll(c => !c.owner);
             invokes.RemoveAll(i => !i.owner);
@@ -359,10 +295,10 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Live()) if (b.started) Run(b, "LateUpdate");
             Resume(w => w is WaitForEndOfFrame);
-            foreach (KeyValuePair<Object, float> d in pendingDestroy.Where(d => d.Value <= Time.time).ToList())
+            foreach (Object d in pendingDestroy.ToList())
             {
                 pendingDestroy.Remove(d);
-                DestroyNow(d.Key);
+                DestroyNow(d);
             }
             if (pendingScene != null) LoadScene(pendingScene);
         }
@@ -511,9 +447,9 @@ namespace UnityEngine
             coroutines.Remove(c);
         }
 
-        internal static void Destroy(Object obj, float delay)
+        internal static void Destroy(Object obj)
         {
-            if (obj) pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            if (obj) pendingDestroy.Add(obj);
         }
 
         private static void DestroyNow(Object obj)

@@ -28,8 +28,6 @@ namespace UnityEngine
 
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-
         public override bool Equals(object o) { return o is Vector2 v && x == v.x && y == v.y; }
 
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
@@ -97,8 +95,6 @@ namespace UnityEngine
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
-
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public static float Angle(Vector3 a, Vector3 b)
         {
@@ -255,20 +251,6 @@ namespace UnityEngine
             return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
         }
 
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            return angle == 0 ? to : Slerp(from, to, Math.Min(1f, maxDegreesDelta / angle));
-        }
-
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            Vector3 f = forward.normalized;
-            float yaw = Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg;
-            float pitch = -(float)Math.Asin(Mathf.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg;
-            return Euler(pitch, yaw, 0);
-        }
-
         public override bool Equals(object o) { return o is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w; }
 
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2 ^ w.GetHashCode() >> 1; }
@@ -286,13 +268,9 @@ namespace UnityEngine
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
 
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
-
         public static Color red { get { return new Color(1, 0, 0, 1); } }
 
         public static Color green { get { return new Color(0, 1, 0, 1); } }
-
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
@@ -326,33 +304,15 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public const float Infinity = float.PositiveInfinity;
 
         public static float Abs(float f) { return Math.Abs(f); }
 
         public static int Abs(int i) { return Math.Abs(i); }
 
-        public static float Sin(float f) { return (float)Math.Sin(f); }
-
-        public static float Cos(float f) { return (float)Math.Cos(f); }
-
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
-        public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-
         public static float Sign(float f) { return f >= 0 ? 1 : -1; }
 
-        public static float Min(float a, float b) { return a < b ? a : b; }
-
-        public static int Min(int a, int b) { return a < b ? a : b; }
-
         public static float Max(float a, float b) { return a > b ? a : b; }
-
-        public static int Max(int a, int b) { return a > b ? a : b; }
 
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 
@@ -362,17 +322,7 @@ namespace UnityEngine
 
         public static float Floor(float f) { return (float)Math.Floor(f); }
 
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-
-        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-
-        public static float Round(float f) { return (float)Math.Round(f); }
-
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
-
-        public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8); }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
@@ -400,10 +350,6 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) { generator = new System.Random(seed); }
-
-        public static float value { get { return (float)generator.NextDouble(); } }
 
         public static float Range(float min, float max) { return min + (max - min) * (float)generator.NextDouble(); }
 

@@ -40,8 +40,6 @@ namespace UnityEngine
 
         public static void LoadLevel(string name) { Engine.pendingScene = name; }
 
-        public static void LoadLevel(int index) { LoadLevel(buildOrder[index]); }
-
         public static AsyncOperation LoadLevelAsync(string name)
         {
             LoadLevel(name);
@@ -126,12 +124,6 @@ namespace UnityEngine
         {
             if (Values.Remove(key)) Save();
         }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 
     public enum KeyCode { None, B, C, E, F, G, Z }
@@ -151,8 +143,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-
-        public static void LogError(object message) { Console.Error.WriteLine(message); }
     }
 
     public static class Resources
@@ -164,8 +154,6 @@ namespace UnityEngine
     public static class RemoteSettings
     {
         public static bool GetBool(string key, bool defaultValue) { return defaultValue; }
-
-        public static int GetInt(string key, int defaultValue) { return defaultValue; }
     }
 
     /// <summary>Reads file:// addresses and fetches http:// ones with a real GET, answered before it is yielded on.</summary>
@@ -228,8 +216,6 @@ namespace UnityEngine
         public bool isPlaying;
 
         public void Play() { isPlaying = true; }
-
-        public void Stop() { isPlaying = false; }
     }
 
     public struct WheelHit
