@@ -50,4 +50,28 @@ public class SpinRulesTests : Host
 		Vector3 up = level.spin.testTransform.localRotation * Vector3.up;
 		Assert.True(Vector3.Angle(Vector3.up, up) < 0.5f);
 	}
+
+	[Fact]
+	public void Both_joysticks_charge_a_flip_and_the_stance_decides_which_way_B_spins()
+	{
+		Player.check();
+		Level level = new Level("Level_01");
+		Engine.Frame();
+		level.cont.L.JoystickPosition = level.cont.R.JoystickPosition = new Vector2(0, -1);
+		Engine.Frames(5);
+		Assert.Equal("backflip", level.check.text[0].text);
+		level.cont.L.JoystickPosition = level.cont.R.JoystickPosition = Vector2.zero;
+		Engine.Frame();
+		Assert.Equal(10, level.cont.num_spin);
+
+		level = new Level("Level_01");
+		level.cont.standLeg = 2;
+		Engine.Frame();
+		Input.heldKeys.Add(KeyCode.B);
+		Engine.Frames(5);
+		Assert.Equal("opposite 360", level.check.text[0].text);
+		Input.heldKeys.Clear();
+		level.TakeOff();
+		Assert.Equal(12, level.cont.num_spin);
+	}
 }
