@@ -31,28 +31,28 @@ public class Level
 		cont.Parse = gui.AddComponent<Parse>();
 		cont.Parse.result = new ParseFrame[rideFrames];
 		for (int i = 0; i < rideFrames; i++) cont.Parse.result[i] = new ParseFrame { bikeRot = new Vector3(0, 90, 0), WheelRrpm = 300, WheelFrpm = 300 };
-		cont.R = Host_Obj("R", gui.transform).AddComponent<JoystickJAVA>();
-		cont.L = Host_Obj("L", gui.transform).AddComponent<JoystickJAVA>();
+		cont.R = Obj("R", gui.transform).AddComponent<JoystickJAVA>();
+		cont.L = Obj("L", gui.transform).AddComponent<JoystickJAVA>();
 		cont.skill.flip = 6;
 		cont.skill.threesixty = 6;
 		cont.skill.superman = 1;
 		cont.distance_jump = 4;
 
-		GameObject panel = Host_Obj("SecondChance", gui.transform);
+		GameObject panel = Obj("SecondChance", gui.transform);
 		secondChance = panel.AddComponent<UISecondChanseTrain>();
 		secondChance.txt = Text("time", panel.transform);
 		secondChance.animTxt = Text("anim", panel.transform);
-		secondChance.animObj = Host_Obj("animObj", panel.transform);
-		secondChance.crashedWindow = Host_Obj("Crashed", gui.transform, false);
+		secondChance.animObj = Obj("animObj", panel.transform);
+		secondChance.crashedWindow = Obj("Crashed", gui.transform, false);
 		UICrash crash = secondChance.crashedWindow.AddComponent<UICrash>();
 		crash.scr = Text("score", secondChance.crashedWindow.transform);
-		secondChance.btnGold = Host_Obj("gold", panel.transform).AddComponent<Button>();
-		secondChance.btnAds = Host_Obj("ads", panel.transform).AddComponent<Button>();
+		secondChance.btnGold = Obj("gold", panel.transform).AddComponent<Button>();
+		secondChance.btnAds = Obj("ads", panel.transform).AddComponent<Button>();
 		panel.SetActive(false);
 		cont.dead.crashWindow = panel;
 
 		check = gui.AddComponent<CheckAngleSpin>();
-		check.image = Host_Obj("bar", gui.transform, false).AddComponent<Image>();
+		check.image = Obj("bar", gui.transform, false).AddComponent<Image>();
 		check.text = new[] { Text("spinText", gui.transform) };
 
 		mission = gui.AddComponent<MissionOnLevel>();
@@ -63,21 +63,21 @@ public class Level
 		for (int i = 0; i < 4; i++)
 		{
 			mission.text[i] = Text("mission" + i, gui.transform);
-			mission.checkBox[i] = Host_Obj("check" + i, gui.transform);
+			mission.checkBox[i] = Obj("check" + i, gui.transform);
 			mission.curMission[i] = new trickOnMission();
 		}
 
 		score = gui.AddComponent<Score>();
 		score.cont = cont;
 		score.mission = mission;
-		score.transaction = Host_Obj("transaction", gui.transform, false);
+		score.transaction = Obj("transaction", gui.transform, false);
 		score.text = Text("trickText", gui.transform);
 		score.scre = Text("scoreText", gui.transform);
 		score.comboText = Text("comboText", gui.transform);
-		score.Results = Host_Obj("Results", gui.transform, false);
+		score.Results = Obj("Results", gui.transform, false);
 		score.result = new[] { Text("r0", gui.transform), Text("r1", gui.transform) };
-		score.newRecord = Host_Obj("newRecord", gui.transform, false);
-		score.visualComplete = Host_Obj("visualComplete", gui.transform, false);
+		score.newRecord = Obj("newRecord", gui.transform, false);
+		score.visualComplete = Obj("visualComplete", gui.transform, false);
 		score.trick = new int[20];
 		score.line = new float[20];
 		score.lineName = new string[20];
@@ -96,8 +96,8 @@ public class Level
 		GameObject bike = new GameObject("Bike");
 		bike.SetActive(false);
 		cont.rbody = bike.transform;
-		cont.WheelF = Host_Obj("WheelF", bike.transform).AddComponent<WheelCollider>();
-		cont.WheelR = Host_Obj("WheelR", bike.transform).AddComponent<WheelCollider>();
+		cont.WheelF = Obj("WheelF", bike.transform).AddComponent<WheelCollider>();
+		cont.WheelR = Obj("WheelR", bike.transform).AddComponent<WheelCollider>();
 		cont.WheelF.isGrounded = cont.WheelR.isGrounded = true;
 		cont.WheelF.rpm = cont.WheelR.rpm = 300;
 		trick = bike.AddComponent<Trick>();
@@ -106,7 +106,7 @@ public class Level
 		trick.cont = spin.cont = body.cont = cont;
 		cont.tr = trick;
 		cont.bike = new[] { new BikeOnGame { tr = trick, rbody = bike.transform } };
-		GameObject rider = Host_Obj("Rider", bike.transform);
+		GameObject rider = Obj("Rider", bike.transform);
 		ik = rider.AddComponent<BipedIK>();
 		rider.AddComponent<TargetOffsets>();
 		trick.IK2 = ik;
@@ -117,7 +117,7 @@ public class Level
 		{
 			if (f.GetValue(trick) is Target_trick t)
 			{
-				Fill(t, Host_Obj(f.Name, bike.transform).transform);
+				Fill(t, Obj(f.Name, bike.transform).transform);
 				t.energy = 10;
 			}
 		}
@@ -135,11 +135,11 @@ public class Level
 		foreach (FieldInfo f in target.GetType().GetFields())
 		{
 			if (f.FieldType == typeof(Transform) && f.GetValue(target) == null)
-				f.SetValue(target, Host_Obj(f.Name, parent).transform);
+				f.SetValue(target, Obj(f.Name, parent).transform);
 			else if (f.FieldType == typeof(Transform[]))
 			{
 				Transform[] list = new Transform[10];
-				for (int i = 0; i < list.Length; i++) list[i] = Host_Obj(f.Name + i, parent).transform;
+				for (int i = 0; i < list.Length; i++) list[i] = Obj(f.Name + i, parent).transform;
 				f.SetValue(target, list);
 			}
 		}
@@ -160,7 +160,8 @@ public class Level
 		cont.trigger = 0;
 	}
 
-	private static GameObject Host_Obj(string name, Transform parent, bool active = true)
+	/// <summary>A scene object under parent, active or not.</summary>
+	public static GameObject Obj(string name, Transform parent = null, bool active = true)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.SetParent(parent, false);
@@ -168,8 +169,8 @@ public class Level
 		return go;
 	}
 
-	private static Text Text(string name, Transform parent)
+	public static Text Text(string name = "text", Transform parent = null)
 	{
-		return Host_Obj(name, parent).AddComponent<Text>();
+		return Obj(name, parent).AddComponent<Text>();
 	}
 }

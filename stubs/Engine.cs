@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Engine.Clone(original, null);
+            return Engine.Clone((GameObject)original);
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
@@ -511,16 +511,9 @@ namespace UnityEngine
                 && t.GetConstructor(Type.EmptyTypes) != null && t.Assembly != typeof(object).Assembly;
         }
 
-        internal static Object Clone(Object original, Transform parent)
+        /// <summary>Copies a GameObject with its children and components, their references into the copy pointing at the copy.</summary>
+        internal static GameObject Clone(GameObject source)
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object copy = (Object)Activator.CreateInstance(original.GetType());
-                CopyFields(original, copy, new Dictionary<Object, Object>());
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject clone = CloneTree(source, map);
             clone.name = source.name + "(Clone)";
@@ -529,17 +522,13 @@ namespace UnityEngine
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
             }
             clone.transform.CopyFrom(source.transform);
-            clone.transform.SetParent(parent, false);
-            if (parent == null)
-            {
-                clone.transform.localPosition = source.transform.position;
-                clone.transform.localRotation = source.transform.rotation;
-            }
+            clone.transform.localPosition = source.transform.position;
+            clone.transform.localRotation = source.transform.rotation;
             foreach (GameObject go in Tree(clone).ToList().Where(g => g.activeInHierarchy))
             {
                 foreach (Component c in go.components.ToList()) Enable(c);
             }
-            return original is Component ? map[original] : clone;
+            return clone;
         }
 
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)

@@ -1,5 +1,6 @@
 // The host's part for the tests: a fresh program run (its own persistentDataPath and PlayerPrefs,
 // no objects, the engine's clock and input at rest) and the objects that a scene would hold.
+global using static Level;
 using System;
 using System.Globalization;
 using System.IO;
@@ -26,23 +27,7 @@ public abstract class Host
 	/// <summary>A scene object with its components, inactive while the scene's data is filled in; Wake activates it.</summary>
 	protected static T Make<T>(string name = null, Transform parent = null) where T : Component
 	{
-		GameObject go = new GameObject(name ?? typeof(T).Name);
-		go.SetActive(false);
-		if (parent != null) go.transform.SetParent(parent, false);
-		return typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
-	}
-
-	protected static GameObject Obj(string name, Transform parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent, false);
-		go.SetActive(active);
-		return go;
-	}
-
-	protected static UnityEngine.UI.Text Text(string name = "text", Transform parent = null)
-	{
-		return Obj(name, parent).AddComponent<UnityEngine.UI.Text>();
+		return Obj(name ?? typeof(T).Name, parent, false).AddComponent<T>();
 	}
 
 	protected static void Wake(params Component[] components)
