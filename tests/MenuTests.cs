@@ -135,7 +135,7 @@ public class MenuTests : Host
 	[Fact]
 	public void An_expired_offer_is_deleted()
 	{
-		PlayerPrefs.SetInt("Offer_Starter", 60);
+		PlayerPrefs.SetInt("Offer_Starter", 0);
 		PlayerPrefs.SetInt("Offer_Starter_FirstOpen", 1);
 		PlayerPrefs.SetInt("Offer_Starter_StartTime", 0);
 		UIOffer offer = Offer(out GameObject window);
