@@ -45,7 +45,6 @@ public class Level
 		secondChance.animObj = Obj("animObj", panel.transform);
 		secondChance.crashedWindow = Obj("Crashed", gui.transform, false);
 		UICrash crash = secondChance.crashedWindow.AddComponent<UICrash>();
-		crash.scr = Text("score", secondChance.crashedWindow.transform);
 		secondChance.btnGold = Obj("gold", panel.transform).AddComponent<Button>();
 		secondChance.btnAds = Obj("ads", panel.transform).AddComponent<Button>();
 		panel.SetActive(false);
@@ -72,7 +71,7 @@ public class Level
 		score.mission = mission;
 		score.transaction = Obj("transaction", gui.transform, false);
 		score.text = Text("trickText", gui.transform);
-		score.scre = Text("scoreText", gui.transform);
+		score.scre = crash.scr = Text("scoreText", gui.transform);
 		score.comboText = Text("comboText", gui.transform);
 		score.Results = Obj("Results", gui.transform, false);
 		score.result = new[] { Text("r0", gui.transform), Text("r1", gui.transform) };
@@ -124,6 +123,7 @@ public class Level
 		trick.threeSixtyEnergy = trick.backFlipEnergy = trick.frontFlipEnergy = 20;
 		trick.tailwhip.speed = trick.tailwhipSpeed / 3;
 		trick.opotailwhip.speed = trick.opotailwhipSpeed / 3;
+		trick.barspin.speed = trick.opobarspin.speed = 40;
 
 		gui.SetActive(true);
 		bike.SetActive(true);

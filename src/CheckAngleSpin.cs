@@ -182,6 +182,7 @@ public class CheckAngleSpin : MonoBehaviour {
 	}
 
 	public void EnableSpin(){
+		lowEnergy = false;
 		//reset skill when next spin
 		valueFlip = valueFlip %1;
 		valueFront = valueFront %1;
@@ -248,7 +249,7 @@ public class CheckAngleSpin : MonoBehaviour {
 			death = true;
 		}else if(valueFront >= 0.8f && cont.skill.flip > 5 || 
 		cont.GOBTrickData[0] == 110){
-			if(cont.tr.frontflip.energy <= cont.E.difEnergy){
+			if(cont.tr.frontflip.energy*1.5f <= cont.E.difEnergy){
 				cont.num_spin = 110;
 			}else{
 				lowEnergy = true;

@@ -365,9 +365,9 @@ public class Score : MonoBehaviour
 
 	public virtual void CurrentScore()
 	{
-		// fU makes the spin bonus, which is 90 times the weight, apply once per jump. Values of
-		// 100 and above are the 1.7x versions.
-		if (!fU)
+		// fU makes the spin bonus, which is 90 times the weight, apply once per jump with a spin.
+		// Values of 100 and above are the 1.7x versions.
+		if (!fU && cont.num_spin != 0)
 		{
 			if (cont.num_spin == 10)
 			{

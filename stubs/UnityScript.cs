@@ -20,10 +20,10 @@ namespace UnityScript.Lang
 
         public void Add(object value) { items.Add(value); }
 
-        /// <summary>Reading past the end gives null; writing past it grows the array.</summary>
+        /// <summary>Reading past the end throws ArgumentOutOfRangeException; writing past it grows the array.</summary>
         public object this[int index]
         {
-            get { return index < items.Count ? items[index] : null; }
+            get { return items[index]; }
             set
             {
                 while (items.Count <= index) items.Add(null);

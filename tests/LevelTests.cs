@@ -65,6 +65,26 @@ public class LevelTests : Host
 	}
 
 	[Fact]
+	public void Each_barspin_of_a_ride_ends_in_the_air_and_lands_clean()
+	{
+		Level level = Ride();
+		for (int jump = 0; jump < 2; jump++)
+		{
+			level.cont.num_trick = level.cont.jPositionTrick = 2;
+			level.TakeOff();
+			Engine.Frames(5);
+			level.cont.num_trick = level.cont.jPositionTrick = 0;
+			for (int i = 0; i < 200 && level.trick.trick != 0; i++) Engine.Frame();
+			Assert.Equal(0, level.trick.trick);
+			Engine.Frames(20);
+			level.Ground(true);
+			Engine.Frames(5);
+			Assert.Equal("Barspin + ", level.score.lineName[jump]);
+			Assert.False(level.cont.dead.death);
+		}
+	}
+
+	[Fact]
 	public void A_held_tailwhip_scores_and_landing_closes_the_line()
 	{
 		Level level = Ride();
@@ -74,7 +94,8 @@ public class LevelTests : Host
 		level.cont.num_trick = level.cont.jPositionTrick = 0;
 		Assert.True(level.score.curScore > 0);
 		Assert.Equal("TAILWHIP \n", level.score.text.text);
-		for (int i = 0; i < 200 && level.trick.trick != 0; i++) Engine.Frame();
+		int n = 0;
+		for (int i = 0; i < 200 && level.trick.trick != 0; i++) { Engine.Frame(); n++; System.Console.WriteLine("DBG " + n + " " + level.trick.trick + " " + level.trick.angleBar + " " + Time.deltaTime); }
 		Assert.Equal(0, level.trick.trick);
 		Engine.Frames(20);
 		float air = level.score.curScore;

@@ -76,16 +76,17 @@ public class RestartTests : Host
 	}
 
 	[Fact]
-	public void The_crash_window_counts_the_score_up()
+	public void The_crash_window_counts_the_runs_score_up()
 	{
-		GameObject window = Obj("Crashed", null, false);
-		UICrash crash = window.AddComponent<UICrash>();
-		crash.scr = Text("score", window.transform);
-		crash.scr.text = "500";
-		window.SetActive(true);
+		Level level = Crash();
+		string total = Mathf.Floor(level.score.curScore).ToString();
+		Assert.NotEqual("0", total);
+		GameObject window = level.secondChance.crashedWindow;
+		for (int i = 0; i < 600 && !window.activeSelf; i++) Engine.Frame();
+		UICrash crash = window.GetComponent<UICrash>();
 		Engine.Frame();
-		Assert.Equal("10", crash.scr.text);
+		Assert.NotEqual(total, crash.scr.text);
 		Engine.Frames(60);
-		Assert.Equal("500", crash.scr.text);
+		Assert.Equal(total, crash.scr.text);
 	}
 }

@@ -25,6 +25,27 @@ public class ScoreRulesTests : Host
 	}
 
 	[Fact]
+	public void A_spin_after_a_plain_jump_gets_its_bonus_and_its_own_line()
+	{
+		Player.check();
+		Level level = new Level("Level_01");
+		Engine.Frames(5);
+		level.TakeOff();
+		Engine.Frames(10);
+		level.Ground(true);
+		Engine.Frames(2);
+		Input.heldKeys.Add(KeyCode.F);
+		Engine.Frames(5);
+		Input.heldKeys.Clear();
+		level.TakeOff();
+		Engine.Frames(10);
+		level.Ground(true);
+		Engine.Frames(2);
+		Assert.Equal("360 + ", level.score.lineName[0]);
+		Assert.Equal(level.score.countScore[2] * 90, level.score.line[0], 2);
+	}
+
+	[Fact]
 	public void Contest_runs_complete_no_missions()
 	{
 		PlayerPrefs.SetInt("ContestID", 2);

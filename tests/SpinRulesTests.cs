@@ -9,7 +9,7 @@ public class SpinRulesTests : Host
 		Level level = new Level("Level_01");
 		level.cont.E.difEnergy = energy;
 		level.cont.E.speedRegen = 0;
-		level.trick.flip.energy = 20;
+		level.trick.flip.energy = level.trick.frontflip.energy = 20;
 		Engine.Frame();
 		Input.heldKeys.Add(key);
 		Engine.Frames(frames);
@@ -19,13 +19,33 @@ public class SpinRulesTests : Host
 	}
 
 	[Fact]
-	public void A_double_backflip_needs_one_and_a_half_times_the_flip_energy()
+	public void A_double_flip_needs_one_and_a_half_times_the_flip_energy()
 	{
 		Level level = Charge(KeyCode.G, 60, 15);
 		Assert.Equal(0, level.cont.num_spin);
 		Assert.Equal("LOW ENERGY!", level.check.text[0].text);
 		level = Charge(KeyCode.G, 60, 30);
 		Assert.Equal(100, level.cont.num_spin);
+		level = Charge(KeyCode.E, 60, 25);
+		Assert.Equal(0, level.cont.num_spin);
+		Assert.Equal(25, level.cont.E.difEnergy);
+	}
+
+	[Fact]
+	public void Low_energy_shows_only_for_the_charge_that_lacks_it()
+	{
+		Level level = Charge(KeyCode.G, 5, 5);
+		Assert.Equal(0, level.cont.num_spin);
+		Assert.Equal("LOW ENERGY!", level.check.text[0].text);
+		level.Ground(true);
+		level.cont.E.difEnergy = 100;
+		Engine.Frame();
+		Input.heldKeys.Add(KeyCode.F);
+		Engine.Frames(5);
+		Input.heldKeys.Clear();
+		level.TakeOff();
+		Assert.Equal(12, level.cont.num_spin);
+		Assert.Equal("360", level.check.text[0].text);
 	}
 
 	[Fact]
