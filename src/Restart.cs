@@ -108,6 +108,7 @@ public class Restart : MonoBehaviour
 		// goes back to the menu through the splash scene.
 		if (global::Player.GetCurrentStrength() > 1)
 		{
+			global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 0);
 			dmg.UpdateDamage();
 			ReloadLevel();
 		}
@@ -121,6 +122,7 @@ public class Restart : MonoBehaviour
 	{
 		// The splash scene reads LevelForLoad to decide what to open next. Deleting BuyEnergy
 		// drops any energy purchase made for this run.
+		global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 0);
 		global::UnityEngine.PlayerPrefs.SetString("LevelForLoad", "Level_00");
 		global::UnityEngine.PlayerPrefs.DeleteKey("BuyEnergy");
 		global::UnityEngine.Application.LoadLevel("Splash");
@@ -168,7 +170,7 @@ public class Restart : MonoBehaviour
 		// resumes just past the point of failure.
 		global::UnityEngine.PlayerPrefs.SetInt("PrevioseFrame", cont.currentFrame + 5);
 		// The reloaded scene uses this flag to skip counting a new game and to keep the saved
-		// progress. OutResults clears it again at the end of the level.
+		// progress. OutResults, RestartLevel and BackInMenu clear it again.
 		global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 1);
 		global::System.Collections.Generic.Dictionary<string, object> dictionary = new global::System.Collections.Generic.Dictionary<string, object>();
 		dictionary.Add("Restart", 1);

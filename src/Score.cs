@@ -72,10 +72,11 @@ public class Score : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// A second-chance reload resumes with the score and missions that Restart saved.
+		// A second-chance reload resumes with the score and missions that Restart saved; the
+		// resumed score stands as a line already closed.
 		if (global::UnityEngine.PlayerPrefs.GetInt("ResetDeath") == 1)
 		{
-			curScore = global::UnityEngine.PlayerPrefs.GetInt("PrevioseScore");
+			curScore = line[0] = global::UnityEngine.PlayerPrefs.GetInt("PrevioseScore");
 			bestScore = global::UnityEngine.PlayerPrefs.GetInt("PrevioseBestScore");
 			string completed = global::UnityEngine.PlayerPrefs.GetString("PrevCompletedMission");
 			for (int i = 0; i < completed.Length; i++)

@@ -42,6 +42,52 @@ public class RestartTests : Host
 	}
 
 	[Fact]
+	public void The_resumed_score_stands_as_a_closed_line()
+	{
+		Level level = Crash();
+		float resumed = Mathf.Floor(level.score.curScore), best = Mathf.Floor(level.score.bestScore);
+		level.restart.BuyGoldSecondChance();
+		Engine.Frame();
+		level = new Level("Level_01");
+		Engine.Frame();
+		level.score.trick[0] = 3;
+		level.score.trick[1] = 4;
+		level.score.CheckCombo();
+		NameTrick.GetNameTrick("3|4");
+		level.score.curScore += 10;
+		level.score.LineEnd();
+		Assert.Equal(12, level.score.line[1], 3);
+		Assert.Equal(resumed + 12, level.score.curScore, 3);
+		Assert.Equal(best, level.score.bestScore);
+	}
+
+	[Fact]
+	public void A_plain_restart_or_the_way_back_to_the_menu_starts_a_new_run()
+	{
+		Level level = Crash();
+		level.restart.BuyGoldSecondChance();
+		Engine.Frame();
+		level = new Level("Level_01");
+		Engine.Frame();
+		level.restart.RestartLevel();
+		Engine.Frame();
+		level = new Level("Level_01");
+		Engine.Frame();
+		Assert.Equal(0, level.score.curScore);
+		Assert.Equal(2, Stats.gamePlayed);
+		level.restart.ShowAd();
+		Engine.Frame();
+		level = new Level("Level_01");
+		Engine.Frame();
+		level.restart.BackInMenu();
+		Engine.Frame();
+		level = new Level("Level_05");
+		Engine.Frame();
+		Assert.Equal(0, level.score.curScore);
+		Assert.Equal(3, Stats.gamePlayed);
+	}
+
+	[Fact]
 	public void The_crash_panel_counts_down_and_offers_gold_only_with_two()
 	{
 		Player.check();
