@@ -77,6 +77,9 @@ public class Level
 		score.result = new[] { Text("r0", gui.transform), Text("r1", gui.transform) };
 		score.newRecord = Obj("newRecord", gui.transform, false);
 		score.visualComplete = Obj("visualComplete", gui.transform, false);
+		UICompletedMission popup = score.visualComplete.AddComponent<UICompletedMission>();
+		popup.open = Obj("open", score.visualComplete.transform, false).AddComponent<AnimManager>();
+		popup.close = Obj("close", score.visualComplete.transform, false).AddComponent<AnimManager>();
 		score.trick = new int[20];
 		score.line = new float[20];
 		score.lineName = new string[20];

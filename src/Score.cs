@@ -168,13 +168,13 @@ public class Score : MonoBehaviour
 	public virtual void CheckMission()
 	{
 		int num = 0;
-		// Counts every mission saved as complete, over missions 0 to 11 on levels 0 to 10, before
-		// adding the new ones from this run. The loops do not go past those bounds.
+		// Counts every mission saved as complete, over missions 0 to 11 on Level_01 to Level_11,
+		// before adding the new ones from this run. The loops do not go past those bounds.
 		for (int i = 0; i < 11; i++)
 		{
 			for (int j = 0; j < 12; j++)
 			{
-				if (global::UnityEngine.PlayerPrefs.GetInt(("CompleteMission_" + j) + "_" + i) == 1)
+				if (global::UnityEngine.PlayerPrefs.GetInt(("CompleteMission_" + j) + "_Level_" + (i + 1).ToString("00")) == 1)
 				{
 					num++;
 				}

@@ -17,7 +17,8 @@ public class Tutor : MonoBehaviour
     public virtual void Start()
     {
         // The tutorial runs only when the "Tutor" pref equals 1 and the level is Level_07. In
-        // every other case the object destroys itself, and Update never runs without cont set.
+        // every other case the object destroys itself and is disabled at once, so Update never
+        // runs without cont set.
         if (UnityEngine.PlayerPrefs.GetInt("Tutor") == 1 && UnityEngine.Application.loadedLevelName == "Level_07")
         {
             for (int i = 0; i < startDisableObjects.Length; i++)
@@ -34,6 +35,7 @@ public class Tutor : MonoBehaviour
         else
         {
             UnityEngine.Object.Destroy(this.gameObject);
+            this.enabled = false;
         }
     }
     

@@ -33,6 +33,11 @@ public class UICompletedMission : MonoBehaviour
 		}
 	}
 
+	public virtual void OnEnable()
+	{
+		Visual();
+	}
+
 	public virtual void Visual()
 	{
 		// Nothing shows while "Tutor" is non-zero.

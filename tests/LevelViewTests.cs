@@ -63,7 +63,6 @@ public class LevelViewTests : Host
 		popup.open = Obj("open", null, false).AddComponent<AnimManager>();
 		popup.close = Obj("close", null, false).AddComponent<AnimManager>();
 		Wake(popup);
-		popup.Visual();
 		Assert.True(popup.open.gameObject.activeSelf);
 		Engine.Frames(69);
 		Assert.False(popup.close.gameObject.activeSelf);

@@ -28,16 +28,18 @@ public class MissionTests : Host
 	public void Lines_complete_missions_and_finishing_saves_them_and_raises_the_tier()
 	{
 		Player.check();
+		for (int k = 0; k < 6; k++) PlayerPrefs.SetInt("CompleteMission_" + k + "_Level_" + (9 + k % 2).ToString("00"), 1);
 		Level level = new Level("Level_01");
 		Engine.Frame();
 		Line(level, "3|2", 200);
 		Assert.Equal(new[] { true, true, false, false }, level.score.completedOnGame);
-		Assert.True(level.score.visualComplete.activeSelf);
+		Assert.True(level.score.visualComplete.GetComponent<UICompletedMission>().open.gameObject.activeSelf);
 		Line(level, "1|2", 1400);
 		Assert.Equal(new[] { true, true, true, true }, level.score.completedOnGame);
 		level.cont.trigger = 3;
 		Engine.Frame();
 		for (int k = 0; k < 4; k++) Assert.Equal(1, PlayerPrefs.GetInt("CompleteMission_" + k + "_Level_01"));
+		Assert.Contains("achievement:ACHIEVEMENT_ID_3", GooglePlayManager.Instance.submitted);
 		Assert.True(level.mission.checkBox[3].activeSelf);
 
 		level = new Level("Level_01");

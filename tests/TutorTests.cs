@@ -69,5 +69,6 @@ public class TutorTests : Host
 		Wake(tutor);
 		Engine.Frames(2);
 		Assert.False(tutor);
+		Assert.Empty(Engine.exceptions);
 	}
 }
