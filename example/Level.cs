@@ -22,7 +22,6 @@ public class Level
 	public Level(string scene, int rideFrames = 300)
 	{
 		Engine.LoadScene(scene);
-		PlayerPrefs.SetInt("Bike", 1);
 		GameObject gui = new GameObject("GUI") { tag = "GUI" };
 		gui.SetActive(false);
 		cont = gui.AddComponent<ControllerStates>();

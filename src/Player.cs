@@ -117,6 +117,7 @@ public class Player : MonoBehaviour
             if (!hasOldConfig)
             {
                 PlayerPrefs.SetInt("new user", 1);
+                PlayerPrefs.SetInt("Bike", 1);
             }
             login = "Rider";
             raiting = 0;

@@ -34,7 +34,7 @@ public class UIProfile : MonoBehaviour {
 		
 		idTest.text = "ID" + Player.id;
 		
-		if(Application.internetReachability != NetworkReachability.NotReachable) NoConnect.SetActive(true);
+		if(Application.internetReachability == NetworkReachability.NotReachable) NoConnect.SetActive(true);
 	}
 	
 	public virtual void OnEnable() {

@@ -23,7 +23,6 @@ public class GarageTests : Host
 	public void Browsing_buying_and_the_video_bike_show_the_right_panels_and_leaving_restores_the_saved_bike()
 	{
 		Player.check();
-		PlayerPrefs.SetInt("Bike", 1);
 		MainCamera();
 		UIChangeBike garage = Make<UIChangeBike>();
 		string[] articles = { "10", "20", "80", "70", "60" };
@@ -185,19 +184,22 @@ public class GarageTests : Host
 		shop.part = navigation;
 		shop.itemPrefab = prefab;
 		shop.visibleItemInRaw = 5;
-		shop.items = new[] { new paint { name = "Flames", price = "3", article = "501", filename = "flames", texture = new Texture2D() }, new paint { name = "Camo", price = "2", article = "502", filename = "camo" } };
+		shop.items = new[] { new paint { name = "Flames", price = "2", article = "501", filename = "flames", texture = new Texture2D() }, new paint { name = "Camo", price = "2", article = "502", filename = "camo" } };
 		content.SetActive(true);
 		Engine.Frame();
 		Assert.Equal(2, content.transform.childCount);
 		Transform item = content.transform.GetChild(0);
 		Assert.Equal("Flames", item.Find("title").GetComponent<Text>().text);
-		Assert.Equal("3", item.Find("lock/buy/price").GetComponent<Text>().text);
+		Assert.Equal("2", item.Find("lock/buy/price").GetComponent<Text>().text);
 		item.gameObject.SetActive(true);
 		item.GetComponent<ItemButton>().Click();
-		Assert.Equal(2, Player.gold);
+		Assert.Equal(3, Player.gold);
 		Assert.True(Player.checkBArticle("501"));
 		Assert.False(item.Find("lock").gameObject.activeSelf);
 		Assert.Equal("flames", navigation.bikes[0].parts[0].textureFilename);
 		Assert.Same(shop.items[0].texture, navigation.bikes[0].parts[0].material.mainTexture);
+		item.GetComponent<ItemButton>().Click();
+		Assert.Equal(3, Player.gold);
+		Assert.Single(Player.getStringBArticle().Split('|'), article => article == "501");
 	}
 }

@@ -14,7 +14,6 @@ public class LocationTests : Host
 	private UILocationManager Map()
 	{
 		Player.check();
-		PlayerPrefs.SetInt("Bike", 1);
 		Player.buyItemByCash(1500);
 		UILocationManager map = Make<UILocationManager>();
 		map.LocList = new Location[11];

@@ -7,7 +7,6 @@ public class MenuTests : Host
 	private UIRepair Repairs(int strength, int cash)
 	{
 		Player.check();
-		PlayerPrefs.SetInt("Bike", 1);
 		Player.changeBikeStatus(100 - strength);
 		Player.buyItemByCash(5000 - cash);
 		UIRepair repair = Make<UIRepair>();

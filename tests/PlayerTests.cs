@@ -12,6 +12,7 @@ public class PlayerTests : Host
 		string saved = File.ReadAllText(Application.persistentDataPath + "/player.wl");
 		Assert.DoesNotContain("<LOGIN>", saved);
 		Assert.Equal(5000, Player.cash);
+		Assert.Equal(100, Player.GetCurrentStrength());
 		Assert.True(Player.buyItemByGold(2));
 		Player.cash = 0;
 		Player.gold = 0;
@@ -26,7 +27,6 @@ public class PlayerTests : Host
 	public void The_wallet_and_profile_panels_show_purchases_rating_and_rank()
 	{
 		Player.check();
-		PlayerPrefs.SetInt("Bike", 1);
 		Assert.True(Player.buyItemByCash(4000));
 		Assert.True(Player.addBArticle("20"));
 		UIMoney money = Make<UIMoney>();

@@ -53,6 +53,14 @@ public class ProfileTests : Host, IDisposable
 	}
 
 	[Fact]
+	public void The_no_connection_sign_shows_only_without_a_network()
+	{
+		Assert.False(Window().NoConnect.activeSelf);
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Assert.True(Window().NoConnect.activeSelf);
+	}
+
+	[Fact]
 	public void A_login_that_another_player_holds_shows_the_error()
 	{
 		UIProfile profile = Window();
