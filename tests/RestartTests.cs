@@ -41,15 +41,22 @@ public class RestartTests : Host
 		Assert.Equal(1, Stats.gamePlayed);
 	}
 
+	/// <summary>The frame in which a script loads a scene ends; the host builds that scene's objects.</summary>
+	private static Level Next(string scene)
+	{
+		Engine.Frame();
+		Level level = new Level(scene);
+		Engine.Frame();
+		return level;
+	}
+
 	[Fact]
 	public void The_resumed_score_stands_as_a_closed_line()
 	{
 		Level level = Crash();
 		float resumed = Mathf.Floor(level.score.curScore), best = Mathf.Floor(level.score.bestScore);
 		level.restart.BuyGoldSecondChance();
-		Engine.Frame();
-		level = new Level("Level_01");
-		Engine.Frame();
+		level = Next("Level_01");
 		level.score.trick[0] = 3;
 		level.score.trick[1] = 4;
 		level.score.CheckCombo();
@@ -66,23 +73,15 @@ public class RestartTests : Host
 	{
 		Level level = Crash();
 		level.restart.BuyGoldSecondChance();
-		Engine.Frame();
-		level = new Level("Level_01");
-		Engine.Frame();
+		level = Next("Level_01");
 		level.restart.RestartLevel();
-		Engine.Frame();
-		level = new Level("Level_01");
-		Engine.Frame();
+		level = Next("Level_01");
 		Assert.Equal(0, level.score.curScore);
 		Assert.Equal(2, Stats.gamePlayed);
 		level.restart.ShowAd();
-		Engine.Frame();
-		level = new Level("Level_01");
-		Engine.Frame();
+		level = Next("Level_01");
 		level.restart.BackInMenu();
-		Engine.Frame();
-		level = new Level("Level_05");
-		Engine.Frame();
+		level = Next("Level_05");
 		Assert.Equal(0, level.score.curScore);
 		Assert.Equal(3, Stats.gamePlayed);
 	}
