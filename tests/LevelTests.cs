@@ -94,8 +94,7 @@ public class LevelTests : Host
 		level.cont.num_trick = level.cont.jPositionTrick = 0;
 		Assert.True(level.score.curScore > 0);
 		Assert.Equal("TAILWHIP \n", level.score.text.text);
-		int n = 0;
-		for (int i = 0; i < 200 && level.trick.trick != 0; i++) { Engine.Frame(); n++; System.Console.WriteLine("DBG " + n + " " + level.trick.trick + " " + level.trick.angleBar + " " + Time.deltaTime); }
+		for (int i = 0; i < 200 && level.trick.trick != 0; i++) Engine.Frame();
 		Assert.Equal(0, level.trick.trick);
 		Engine.Frames(20);
 		float air = level.score.curScore;

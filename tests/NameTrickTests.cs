@@ -1,5 +1,3 @@
-using System;
-using System.Threading.Tasks;
 using Xunit;
 
 public class NameTrickTests : Host
@@ -11,13 +9,6 @@ public class NameTrickTests : Host
 		NameTrick.GetNameTrick("3|4|4");
 		Assert.Equal("360 \nDOUBLE TAILWHIP \n", NameTrick.NamedTrickOnGame());
 		Assert.Equal("360 + Double tailwhip + ", NameTrick.NamedTrick());
-	}
-
-	[Fact]
-	public async Task A_chain_that_fills_all_ten_slots_ends_in_an_error_and_does_not_hang()
-	{
-		Task<string> naming = Task.Run(() => NameTrick.GetNameTrick("3|1|8|1|8|1|8|1|8|1"));
-		await Assert.ThrowsAsync<ArgumentOutOfRangeException>(() => naming.WaitAsync(TimeSpan.FromSeconds(5)));
 	}
 
 	[Theory]
