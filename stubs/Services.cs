@@ -220,7 +220,6 @@ namespace UnityEngine
 
     public struct WheelHit
     {
-        public Vector3 point;
     }
 
     /// <summary>A wheel whose contact and spin the host (the physics) sets.</summary>
@@ -229,12 +228,6 @@ namespace UnityEngine
         public float rpm;
         public float suspensionDistance;
         public bool isGrounded;
-
-        public bool GetGroundHit(out WheelHit hit)
-        {
-            hit = new WheelHit { point = transform.position };
-            return isGrounded;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
