@@ -174,6 +174,10 @@ public class MissionOnLevel : MonoBehaviour
 		fileText = viewFile.text;
 
 		XMLP.setXml(fileText);
+
+		// Flags from an earlier load are cleared, so a tier is counted complete only from what
+		// this load reads.
+		completedMission = new bool[completedMission.Length];
 						
 		// Missions are stored four per tier, so tier n reads XML entries 4n to 4n+3. For example
 		// tier 1 reads missions 4..7 into slots 0..3; the slot is i minus the tier times four.
@@ -236,7 +240,7 @@ public class MissionOnLevel : MonoBehaviour
 		{
 			if(level < 3)
 			{
-				curMission[place].trick[0] = Random.Range(0, 2);
+				curMission[place].trick[0] = Random.Range(0, 3);
 									
 				if(curMission[place].trick[0] == 2) 
 					curMission[place].trick[0] = 3;
@@ -260,7 +264,7 @@ public class MissionOnLevel : MonoBehaviour
 			}
 			else if(level < 6) 
 			{
-				curMission[place].trick[0] = Random.Range(0, 2);
+				curMission[place].trick[0] = Random.Range(0, 3);
 									
 				if(curMission[place].trick[0] == 2) 
 					curMission[place].trick[0] = 3;
@@ -333,12 +337,12 @@ public class MissionOnLevel : MonoBehaviour
 
 			else if(level < 20)
 			{
-				curMission[place].trick[0] = Random.Range( 0, 5);
+				curMission[place].trick[0] = Random.Range( 0, 7);
 					
 				if(curMission[place].trick[0] == 5) 
 					curMission[place].trick[0] = 7;
 				
-				if(curMission[place].trick[0] == 5) 
+				if(curMission[place].trick[0] == 6) 
 					curMission[place].trick[0] = 30;
 					
 				for(j = 0; j < 3; j ++)

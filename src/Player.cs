@@ -131,8 +131,11 @@ public class Player : MonoBehaviour
             PlayerPrefs.SetString("helmet", Crypt.Encrypt("helmet_black"));
             bArticle.Add("91");
             PlayerPrefs.SetString("shoes", Crypt.Encrypt("shoes_black"));
-            cash = ABTestingWrapper.GetInt("StartCash", 5000);
-            gold = 5;
+            if (!hasOldConfig)
+            {
+                cash = ABTestingWrapper.GetInt("StartCash", 5000);
+                gold = 5;
+            }
             updateConfig();
             PlayerPrefs.SetString("OldRang", getRank());
             PlayerPrefs.SetInt("DontSendRaiting", 0);
@@ -204,7 +207,7 @@ public class Player : MonoBehaviour
             XMLParse xMLParse = new XMLParse();
             string data2 = Crypt.Decrypt(text);
             xMLParse.setXml(data2);
-            cash = UnityBuiltins.parseInt(xMLParse.getValue("/data/countGolden"));
+            cash = UnityBuiltins.parseInt(xMLParse.getValue("/data/countMoney"));
             gold = UnityBuiltins.parseInt(xMLParse.getValue("/data/countGolden"));
             setStringBArticle(xMLParse.getValue("/data/barticle"));
             File.Delete((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.kod"));
@@ -231,7 +234,7 @@ public class Player : MonoBehaviour
         {
             PlayerPrefs.SetString("BIKE_7", Crypt.Encrypt("100"));
         }
-        data[0] = Crypt.Encrypt("<?xml version='1.0'?><data><LOGIN>" + login + "</LOGIN><RAITING>" + raiting + "</RAITING><id>" + id + "</id><countMoney>" + cash + "</countMoney><countGolden>" + gold + "</countGolden><barticle>" + getStringBArticle() + "</barticle><vip>" + VIP + "</vip></data>");
+        data[0] = Crypt.Encrypt("<?xml version='1.0'?><data><LOGIN>" + System.Security.SecurityElement.Escape(login) + "</LOGIN><RAITING>" + raiting + "</RAITING><id>" + id + "</id><countMoney>" + cash + "</countMoney><countGolden>" + gold + "</countGolden><barticle>" + getStringBArticle() + "</barticle><vip>" + VIP + "</vip></data>");
         File.WriteAllLines((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.wl"), data);
         updateTimePlayed();
     }
@@ -313,7 +316,7 @@ public class Player : MonoBehaviour
         for (int i = 0; i < content.Length; i++)
         {
             if (content[i] != string.Empty)
-                bArticle[i] = content[i];
+                bArticle.Add(content[i]);
         }
     }
 

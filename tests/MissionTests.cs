@@ -41,6 +41,10 @@ public class MissionTests : Host
 		for (int k = 0; k < 4; k++) Assert.Equal(1, PlayerPrefs.GetInt("CompleteMission_" + k + "_Level_01"));
 		Assert.Contains("achievement:ACHIEVEMENT_ID_3", GooglePlayManager.Instance.submitted);
 		Assert.True(level.mission.checkBox[3].activeSelf);
+		level.mission.gameObject.SetActive(false);
+		level.mission.gameObject.SetActive(true);
+		Assert.Empty(Engine.exceptions);
+		Assert.Equal(1, PlayerPrefs.GetInt("LevelOnMission_Level_01"));
 
 		level = new Level("Level_01");
 		Engine.Frame();

@@ -24,6 +24,16 @@ public class PlayerTests : Host
 	}
 
 	[Fact]
+	public void An_old_profile_is_migrated_with_its_money_gold_and_articles()
+	{
+		File.WriteAllText(Application.persistentDataPath + "/player.kod", Crypt.Encrypt("<data><countMoney>1234</countMoney><countGolden>7</countGolden><barticle>20||30</barticle></data>"));
+		Player.check();
+		Assert.Equal(1234, Player.cash);
+		Assert.Equal(7, Player.gold);
+		Assert.StartsWith("20|30|10|", Player.getStringBArticle());
+	}
+
+	[Fact]
 	public void The_wallet_and_profile_panels_show_purchases_rating_and_rank()
 	{
 		Player.check();
