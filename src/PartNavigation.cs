@@ -115,6 +115,7 @@ public class PartNavigation : MonoBehaviour
     public virtual void stopNavigation(int n)
     {
         isEdit = false;
+        saveColor();
         NumberOfPart = 0;
         numBike = PlayerPrefs.GetInt("Bike") - 1;
         if (n == 1)
@@ -122,7 +123,6 @@ public class PartNavigation : MonoBehaviour
             cam.transform.position = defPos;
             cam.transform.rotation = defRot;
         }
-        saveColor();
         loadColor();
     }
 
@@ -157,7 +157,7 @@ public class PartNavigation : MonoBehaviour
         
         if (isEdit == flag)
         {
-            if (Input.GetKey(KeyCode.Z)) NumberOfPart++;
+            if (Input.GetKey(KeyCode.Z)) getNextPart();
             cam.transform.position = Vector3.Slerp(cam.transform.position, bikes[numBike].parts[NumberOfPart].av.transform.position - bikes[numBike].parts[NumberOfPart].Offset, 0.05f * Time.deltaTime * 90);
             cam.transform.rotation = Quaternion.Slerp(cam.transform.rotation, Quaternion.Euler(bikes[numBike].parts[NumberOfPart].rotateCam.x, bikes[numBike].parts[NumberOfPart].rotateCam.y, bikes[numBike].parts[NumberOfPart].rotateCam.z), 0.05f * Time.deltaTime * 90);
             titlePart.text = bikes[numBike].parts[NumberOfPart].nameOfpart;

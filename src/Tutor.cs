@@ -197,7 +197,7 @@ public class Tutor : MonoBehaviour
                                 this.cont.tr.trick = 0;
                                 // Unlike the other steps, this one steps curRect forward directly
                                 // instead of calling NextRect. Panel 5 is never activated, and
-                                // Update ends the tutorial on the following frame.
+                                // Update ends the tutorial on the following frame, once.
                                 if (!this.rectTutor[this.curRect].active && this.cont.currentFrame > 600)
                                 {
                                     this.curRect++;
@@ -213,6 +213,7 @@ public class Tutor : MonoBehaviour
                                     this.cont.R.gameObject.SetActive(true);
                                     this.cont.L.gameObject.SetActive(true);
                                     EndTutorial();
+                                    this.enabled = false;
                                 }
                             }
                         }

@@ -11,6 +11,8 @@ public class UICrash : MonoBehaviour
 
 	private int sum;
 
+	private float count;
+
 	public UICrash()
 	{
 	}
@@ -25,6 +27,7 @@ public class UICrash : MonoBehaviour
 	public virtual void Update()
 	{
 		// The step is sum per second, so the count reaches the target in about one second.
-		scr.text = RuntimeServices.op_Addition(Mathf.RoundToInt(Mathf.MoveTowards(UnityBuiltins.parseInt(scr.text), sum, (float)(Time.deltaTime * sum))), string.Empty);
+		count = Mathf.MoveTowards(count, sum, (float)(Time.deltaTime * sum));
+		scr.text = RuntimeServices.op_Addition(Mathf.RoundToInt(count), string.Empty);
 	}
 }

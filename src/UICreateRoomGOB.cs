@@ -49,6 +49,7 @@ public class UICreateRoomGOB : MonoBehaviour
 			players[i].deviceID = string.Empty;
 			players[i].go.active = false;
 		}
+		lastNum = 0x0;
 	}
 
 	public virtual void add(string login, string deviceID)

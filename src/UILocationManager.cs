@@ -197,6 +197,9 @@ public class UILocationManager : MonoBehaviour
 
     private void ChangeWindow(int idLoc)
     {
+        OpenWindow.SetActive(false);
+        CloseWindow.SetActive(false);
+        CloseSecretWindow.SetActive(false);
         // Level_11 uses its own secret panel when locked instead of the normal locked window.
         if (LocList[idLoc].nameLevel == "Level_11" && (!LocList[idLoc].open))
         {

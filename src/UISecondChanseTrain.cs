@@ -34,7 +34,7 @@ public class UISecondChanseTrain : MonoBehaviour
         AnalyticsEvent.AdOffer(
             true,
             AdvertisingNetwork.UnityAds,
-            (RuntimeServices.op_Addition("SecondChance_", Application.loadedLevelName) == "EditorPlay") ? "Editor" : "Regular",
+            (RuntimeServices.op_Addition("SecondChance_", Application.loadedLevelName) == "SecondChance_EditorPlay") ? "Editor" : "Regular",
             (System.Collections.Generic.IDictionary<string, object>)null
         );
     }

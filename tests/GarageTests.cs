@@ -130,9 +130,12 @@ public class GarageTests : Host
 		navigation.cam = Obj("cam");
 		navigation.titlePart = Text();
 		navigation.colors = new[] { Color.red, Color.green };
-		navigation.bikes = new bike[1];
-		navigation.bikes[0] = new bike { parts = new point[3] };
-		for (int i = 0; i < 3; i++) navigation.bikes[0].parts[i] = new point { av = Obj("part" + i), nameOfpart = "part" + i, material = new Material() };
+		navigation.bikes = new bike[8];
+		foreach (int b in new[] { 0, 7 })
+		{
+			navigation.bikes[b] = new bike { parts = new point[3] };
+			for (int i = 0; i < 3; i++) navigation.bikes[b].parts[i] = new point { av = Obj("part" + i), nameOfpart = "part" + i, material = new Material() };
+		}
 		return navigation;
 	}
 
@@ -150,7 +153,15 @@ public class GarageTests : Host
 		navigation.changeColor(2);
 		Engine.Frame();
 		Assert.Equal("part1", navigation.titlePart.text);
+		Input.heldKeys.Add(KeyCode.Z);
+		Engine.Frames(3);
+		Input.heldKeys.Clear();
+		Assert.Equal(1, navigation.NumberOfPart);
 		navigation.stopNavigation(1);
+		navigation.startClothes();
+		navigation.changeColor(1);
+		navigation.stopNavigation(0);
+		Assert.True(File.Exists(Application.persistentDataPath + "/colors_7.kod"));
 
 		navigation = Navigation();
 		Wake(navigation);

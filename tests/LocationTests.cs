@@ -87,11 +87,15 @@ public class LocationTests : Host
 		map.ChangeLocation(-1);
 		Assert.Equal("Level_01", PlayerPrefs.GetString("CurrentLocation"));
 		Assert.False(map.btnPrev.gameObject.activeSelf);
+		map.ChangeLocation(2);
 		map.ChangeLocation(99);
+		Assert.False(map.CloseWindow.activeSelf);
 		Assert.Equal("Level_11", PlayerPrefs.GetString("CurrentLocation"));
 		Assert.False(map.btnNext.interactable);
 		Assert.True(map.CloseSecretWindow.activeSelf);
 		Assert.Equal(0.15f, map.CloseProgressMapFill.fillAmount, 3);
+		map.ChangeLocation(1);
+		Assert.False(map.CloseSecretWindow.activeSelf);
 	}
 
 	[Fact]

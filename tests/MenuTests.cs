@@ -160,6 +160,9 @@ public class MenuTests : Host
 		Assert.True(room.checkLogin("Rider"));
 		Assert.True(room.checkLogin("guest2"));
 		Assert.False(room.checkLogin("guest5"));
+		room.open();
+		room.add("guest6", "device6");
+		Assert.Equal("guest6", room.players[1].login.text);
 	}
 
 	[Fact]

@@ -3,14 +3,14 @@ using Xunit;
 
 public class RestartTests : Host
 {
-	private Level Crash()
+	private Level Crash(int airFrames = 10)
 	{
 		Player.check();
 		Level level = new Level("Level_01");
 		Engine.Frames(30);
 		level.cont.num_trick = level.cont.jPositionTrick = 4;
 		level.TakeOff();
-		Engine.Frames(10);
+		Engine.Frames(airFrames);
 		level.Ground(true);
 		Engine.Frames(2);
 		Assert.True(level.secondChance.gameObject.activeSelf);
@@ -123,7 +123,7 @@ public class RestartTests : Host
 	[Fact]
 	public void The_crash_window_counts_the_runs_score_up()
 	{
-		Level level = Crash();
+		Level level = Crash(7);
 		string total = Mathf.Floor(level.score.curScore).ToString();
 		Assert.NotEqual("0", total);
 		GameObject window = level.secondChance.crashedWindow;

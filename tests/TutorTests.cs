@@ -45,7 +45,9 @@ public class TutorTests : Host
 		Input.heldKeys.Clear();
 		Engine.Frame();
 		Assert.False(panels[4].activeSelf);
+		UnityEngine.Analytics.Analytics.events.Clear();
 		Engine.Frames(150);
+		Assert.Single(UnityEngine.Analytics.Analytics.events, e => e == "tutorial_complete");
 		Assert.Equal(3, PlayerPrefs.GetInt("Tutor"));
 		Assert.True(tutor.startDisableObjects[0].activeSelf);
 	}
