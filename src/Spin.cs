@@ -408,7 +408,7 @@ public class Spin : MonoBehaviour
         }
         else if (cont.angle_spin_h != 0)
         {
-            if (cont.num_spin == 12)
+            if (cont.num_spin == 12 || cont.num_spin == 120)
             {
                 float tempAmmountSpin = spin_axis.transform.localRotation.eulerAngles.y + cont.angle_spin_h;
                 Quaternion tempRot = spin_axis.transform.localRotation;

@@ -113,6 +113,7 @@ public class Trick : MonoBehaviour
 		tobogann.nullB ();
 
 		xup.nullB ();
+		barDef = false;
 
 		cliffhanger.nullB ();
 		cliff = false;
@@ -991,7 +992,7 @@ public class Trick : MonoBehaviour
 			if (IK2.solvers.leftHand.IKPositionWeight > 0.35f)
 				IK2.solvers.leftHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.leftHand.IKPositionWeight, 1, 50 * Time.deltaTime);
 			if (IK2.solvers.rightHand.IKPositionWeight > 0.35f)
-				IK2.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.rightFoot.IKPositionWeight, 1, 50 * Time.deltaTime);
+				IK2.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.rightHand.IKPositionWeight, 1, 50 * Time.deltaTime);
 			if (CompleteTrick(0.4f))
 				partNothingFront = 2;
 		} else 
@@ -1008,7 +1009,7 @@ public class Trick : MonoBehaviour
 			if (IK2.solvers.leftHand.IKPositionWeight > 0.35f)
 				IK2.solvers.leftHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.leftHand.IKPositionWeight, 1, 0.6f * bikeflip.speed * Time.deltaTime);
 			if (IK2.solvers.rightHand.IKPositionWeight > 0.35f)
-				IK2.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.rightFoot.IKPositionWeight, 1, 0.6f * bikeflip.speed * Time.deltaTime);
+				IK2.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.rightHand.IKPositionWeight, 1, 0.6f * bikeflip.speed * Time.deltaTime);
 			if (IK2.solvers.leftFoot.IKPositionWeight > 0.25f)
 				IK2.solvers.leftFoot.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.leftFoot.IKPositionWeight, 1, 0.2f * bikeflip.speed * Time.deltaTime);
 			if (IK2.solvers.rightFoot.IKPositionWeight > 0.25f)
@@ -1077,7 +1078,7 @@ public class Trick : MonoBehaviour
 			if (IK2.solvers.leftHand.IKPositionWeight > 0.2f)
 				IK2.solvers.leftHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.leftHand.IKPositionWeight, 1, 0.4f * bikeflip.speed * Time.deltaTime);
 			if (IK2.solvers.rightHand.IKPositionWeight > 0.2f)
-				IK2.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.rightFoot.IKPositionWeight, 1, 0.4f * bikeflip.speed * Time.deltaTime);
+				IK2.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.rightHand.IKPositionWeight, 1, 0.4f * bikeflip.speed * Time.deltaTime);
 			if (IK2.solvers.leftFoot.IKPositionWeight > 0.2f)
 				IK2.solvers.leftFoot.IKPositionWeight = Mathf.MoveTowards (IK2.solvers.leftFoot.IKPositionWeight, 1, 0.4f * bikeflip.speed * Time.deltaTime);
 			if (IK2.solvers.rightFoot.IKPositionWeight > 0.2f)
@@ -1343,7 +1344,7 @@ public class Trick : MonoBehaviour
 				crank [2].localRotation = Quaternion.Euler (crank[2].localRotation.eulerAngles.x, crank [2].localRotation.eulerAngles.y, 324);
 			} else if(cont.currentBike == 3){
 				crank [0].localRotation = Quaternion.Euler (crank[0].localRotation.eulerAngles.x, Mathf.MoveTowardsAngle (crank[0].localRotation.eulerAngles.y, -10, 0.036f * unturn.speed * 100 * Time.deltaTime), crank[0].localRotation.eulerAngles.z);
-				crank [1].localRotation = Quaternion.Euler (crank[1].localRotation.eulerAngles.x, crank[1].localRotation.eulerAngles.y, crank [0].localRotation.eulerAngles.x + 180);
+				crank [1].localRotation = Quaternion.Euler (crank[1].localRotation.eulerAngles.x, crank[1].localRotation.eulerAngles.y, crank [0].localRotation.eulerAngles.y + 180);
 				crank [2].localRotation = Quaternion.Euler (crank[2].localRotation.eulerAngles.x, crank[2].localRotation.eulerAngles.y, 324);
 			}
 		}
@@ -2163,7 +2164,7 @@ public class Trick : MonoBehaviour
 			if(fork.transform.localRotation.eulerAngles.z > 270 && numD == 1) {
 				decade.R_F (def.R_leg, 1/Time.deltaTime);
 				decade.L_F (decade.ad [0], 0.08f*decade.speed);
-			} else if (fork.transform.localRotation.eulerAngles.z > 110) {
+			} else if (fork.transform.localRotation.eulerAngles.z > 110 || numD == 2) {
 				decade.L_F (decade.L_leg, 0.08f*decade.speed);
 				decade.R_F (decade.R_leg, 0.08f*decade.speed);
 				if (fork.transform.localRotation.eulerAngles.z > 110 && fork.transform.localRotation.eulerAngles.z < 270 && cont.num_trick == 13){

@@ -16,6 +16,8 @@ namespace UnityScript.Lang
             for (int i = 0; i < length; i++) items.Add(null);
         }
 
+        public Array(params object[] values) { items.AddRange(values); }
+
         public int length { get { return items.Count; } }
 
         public void Add(object value) { items.Add(value); }

@@ -85,6 +85,39 @@ public class LevelTests : Host
 	}
 
 	[Fact]
+	public void An_x_up_released_past_its_turn_ends_and_the_next_one_charges_again()
+	{
+		Level level = Ride();
+		level.trick.xup.speed = 10;
+		level.cont.num_trick = level.cont.jPositionTrick = 1;
+		level.TakeOff();
+		Engine.Frames(20);
+		level.cont.num_trick = level.cont.jPositionTrick = 0;
+		Engine.Frames(20);
+		Assert.Equal(0, level.trick.trick);
+		float energy = level.cont.E.difEnergy;
+		level.cont.num_trick = level.cont.jPositionTrick = 1;
+		Engine.Frames(2);
+		Assert.Equal(1, level.trick.trick);
+		Assert.True(level.cont.E.difEnergy < energy - 5);
+	}
+
+	[Fact]
+	public void A_held_decade_on_the_mirrored_stance_charges_its_second_turn()
+	{
+		Level level = Ride();
+		level.cont.standLeg = 2;
+		level.trick.decade.speed = 10;
+		level.cont.num_trick = level.cont.jPositionTrick = 13;
+		level.TakeOff();
+		Engine.Frame();
+		float energy = level.cont.E.difEnergy;
+		Engine.Frames(70);
+		Assert.Equal(13, level.trick.trick);
+		Assert.True(level.cont.E.difEnergy < energy);
+	}
+
+	[Fact]
 	public void A_held_tailwhip_scores_and_landing_closes_the_line()
 	{
 		Level level = Ride();

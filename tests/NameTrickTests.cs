@@ -16,6 +16,7 @@ public class NameTrickTests : Host
 	[InlineData("0|2|2|2|2|2", "Insane barspin + ")]
 	[InlineData("0|4|4|41|41", "Double tailwhip + Double oppo tailwhip + ")]
 	[InlineData("1|4|1|4", "Backflip + Tailwhip + X-up + Tailwhip + ")]
+	[InlineData("0|1|1|1|1|1|2|2|2|2", "X-up + X-up + X-up + X-up + X-up + Quad barspin + ")]
 	public void A_run_of_equal_spins_is_named_once_and_another_move_starts_a_new_run(string codes, string name)
 	{
 		Assert.Equal(name, NameTrick.GetNameTrick(codes));
