@@ -126,6 +126,7 @@ public class Level
 		trick.tailwhip.speed = trick.tailwhipSpeed / 3;
 		trick.opotailwhip.speed = trick.opotailwhipSpeed / 3;
 		trick.barspin.speed = trick.opobarspin.speed = 40;
+		trick.xup.speed = trick.decade.speed = 10;
 
 		gui.SetActive(true);
 		bike.SetActive(true);

@@ -88,7 +88,6 @@ public class LevelTests : Host
 	public void An_x_up_released_past_its_turn_ends_and_the_next_one_charges_again()
 	{
 		Level level = Ride();
-		level.trick.xup.speed = 10;
 		level.cont.num_trick = level.cont.jPositionTrick = 1;
 		level.TakeOff();
 		Engine.Frames(20);
@@ -107,7 +106,6 @@ public class LevelTests : Host
 	{
 		Level level = Ride();
 		level.cont.standLeg = 2;
-		level.trick.decade.speed = 10;
 		level.cont.num_trick = level.cont.jPositionTrick = 13;
 		level.TakeOff();
 		Engine.Frame();
