@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -55,42 +54,42 @@ public class PartNavigation : MonoBehaviour
             else
                 data = data + "<" + bikes[numBike].parts[index].nameOfpart + " texture=\"" + bikes[numBike].parts[index].textureFilename + "\"></" + bikes[numBike].parts[index].nameOfpart + ">";
         }
-        XMLParse xMLParse = new XMLParse();
-        xMLParse.setXml("<?xml version=\"1.0\"?><parts>" + data + "</parts>");
-        xMLParse.Save(Application.persistentDataPath + "/colors_" + numBike + ".kod");
+        XMLParse parse = new XMLParse();
+        parse.setXml("<?xml version=\"1.0\"?><parts>" + data + "</parts>");
+        parse.Save(Application.persistentDataPath + "/colors_" + numBike + ".kod");
     }
 
     public virtual void loadColor()
     {
-        if (File.Exists((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/colors_"), numBike), ".kod")))
+        if (File.Exists(Application.persistentDataPath + "/colors_" + numBike + ".kod"))
         {
-            XMLParse xMLParse = new XMLParse();
-            string[] data = File.ReadAllLines((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/colors_"), numBike), ".kod"));
-            string text1 = string.Empty;
+            XMLParse parse = new XMLParse();
+            string[] data = File.ReadAllLines(Application.persistentDataPath + "/colors_" + numBike + ".kod");
+            string encrypted = string.Empty;
             for (int counter = 0; counter < data.Length; counter++)
             {
-                text1 = (string)RuntimeServices.op_Addition(text1, data[counter]);
+                encrypted = encrypted + data[counter];
             }
-            xMLParse.setXml(Crypt.Decrypt(text1));
-            int num = 0;
+            parse.setXml(Crypt.Decrypt(encrypted));
+            int index = 0;
             while (true)
             {
-                if (num >= bikes[numBike].parts.Length) break;
-                string text = xMLParse.getAttributes((string)RuntimeServices.op_Addition("/parts/", bikes[numBike].parts[num].nameOfpart), "texture");
-                if (text == "none")
+                if (index >= bikes[numBike].parts.Length) break;
+                string texture = parse.getAttributes("/parts/" + bikes[numBike].parts[index].nameOfpart, "texture");
+                if (texture == "none")
                 {
-                    string text2 = xMLParse.getValue((string)RuntimeServices.op_Addition("/parts/", bikes[numBike].parts[num].nameOfpart));
-                    string[] array = text2.Split(new string[1] { "_" }, StringSplitOptions.None);
-                    bikes[numBike].parts[num].material.color = new Color(UnityBuiltins.parseFloat(array[0]), UnityBuiltins.parseFloat(array[1]), UnityBuiltins.parseFloat(array[2]), UnityBuiltins.parseFloat(array[3]));
-                    bikes[numBike].parts[num].textureFilename = "none";
+                    string color = parse.getValue("/parts/" + bikes[numBike].parts[index].nameOfpart);
+                    string[] rgba = color.Split(new string[1] { "_" }, StringSplitOptions.None);
+                    bikes[numBike].parts[index].material.color = new Color(UnityBuiltins.parseFloat(rgba[0]), UnityBuiltins.parseFloat(rgba[1]), UnityBuiltins.parseFloat(rgba[2]), UnityBuiltins.parseFloat(rgba[3]));
+                    bikes[numBike].parts[index].textureFilename = "none";
                 }
                 else
                 {
-                    bikes[numBike].parts[num].material.color = Color.white;
-                    bikes[numBike].parts[num].textureFilename = text;
-                    bikes[numBike].parts[num].material.mainTexture = Resources.Load((string)RuntimeServices.op_Addition("customPaint/", text)) as Texture;
+                    bikes[numBike].parts[index].material.color = Color.white;
+                    bikes[numBike].parts[index].textureFilename = texture;
+                    bikes[numBike].parts[index].material.mainTexture = Resources.Load("customPaint/" + texture) as Texture;
                 }
-                num++;
+                index++;
             }
         }
         else

@@ -155,28 +155,27 @@ public class Player : MonoBehaviour
 
     private static void LoadConfig()
     {
-        string[] data = File.ReadAllLines((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.wl"));
-        string text = string.Empty;
+        string[] data = File.ReadAllLines(Application.persistentDataPath + "/player.wl");
+        string encrypted = string.Empty;
         for (int counter = 0; counter < data.Length; counter++)
         {
-            text = (string)RuntimeServices.op_Addition(text, data[counter]);
+            encrypted = encrypted + data[counter];
         }
-        Debug.Log((string)RuntimeServices.op_Addition("path config ", Application.persistentDataPath));
-        XMLParse xMLParse = new XMLParse();
-        Debug.Log(text);
-        string data2 = Crypt.Decrypt(text);
-        xMLParse.setXml(data2);
-        login = xMLParse.getValue("/data/LOGIN");
-        raiting = UnityBuiltins.parseInt(xMLParse.getValue("/data/RAITING"));
+        Debug.Log("path config " + Application.persistentDataPath);
+        XMLParse parse = new XMLParse();
+        Debug.Log(encrypted);
+        parse.setXml(Crypt.Decrypt(encrypted));
+        login = parse.getValue("/data/LOGIN");
+        raiting = UnityBuiltins.parseInt(parse.getValue("/data/RAITING"));
         PlayerPrefs.SetInt("Raiting", raiting);
         if (!hasOldConfig)
         {
-            gold = UnityBuiltins.parseInt(xMLParse.getValue("/data/countGolden"));
-            cash = UnityBuiltins.parseInt(xMLParse.getValue("/data/countMoney"));
-            setStringBArticle(xMLParse.getValue("/data/barticle"));
+            gold = UnityBuiltins.parseInt(parse.getValue("/data/countGolden"));
+            cash = UnityBuiltins.parseInt(parse.getValue("/data/countMoney"));
+            setStringBArticle(parse.getValue("/data/barticle"));
         }
-        id = xMLParse.getValue("/data/id");
-        Debug.Log((string)RuntimeServices.op_Addition("ID ", id));
+        id = parse.getValue("/data/id");
+        Debug.Log("ID " + id);
         if (!PlayerPrefs.HasKey("BIKE_7"))
         {
             PlayerPrefs.SetString("BIKE_7", Crypt.Encrypt("100"));
@@ -186,31 +185,30 @@ public class Player : MonoBehaviour
 
     private static bool checkPlayerConfig()
     {
-        return File.Exists((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.wl"));
+        return File.Exists(Application.persistentDataPath + "/player.wl");
     }
 
     private static bool checkOldConfig()
     {
         int booleanValue;
-        if (!File.Exists((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.kod")))
+        if (!File.Exists(Application.persistentDataPath + "/player.kod"))
         {
             booleanValue = 0;
         }
         else
         {
-            string[] data = File.ReadAllLines((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.kod"));
-            string text = string.Empty;
+            string[] data = File.ReadAllLines(Application.persistentDataPath + "/player.kod");
+            string encrypted = string.Empty;
             for (int counter = 0; counter < data.Length; counter++)
             {
-                text = (string)RuntimeServices.op_Addition(text, data[counter]);
+                encrypted = encrypted + data[counter];
             }
-            XMLParse xMLParse = new XMLParse();
-            string data2 = Crypt.Decrypt(text);
-            xMLParse.setXml(data2);
-            cash = UnityBuiltins.parseInt(xMLParse.getValue("/data/countMoney"));
-            gold = UnityBuiltins.parseInt(xMLParse.getValue("/data/countGolden"));
-            setStringBArticle(xMLParse.getValue("/data/barticle"));
-            File.Delete((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.kod"));
+            XMLParse parse = new XMLParse();
+            parse.setXml(Crypt.Decrypt(encrypted));
+            cash = UnityBuiltins.parseInt(parse.getValue("/data/countMoney"));
+            gold = UnityBuiltins.parseInt(parse.getValue("/data/countGolden"));
+            setStringBArticle(parse.getValue("/data/barticle"));
+            File.Delete(Application.persistentDataPath + "/player.kod");
             booleanValue = 1;
         }
         return booleanValue != 0;
@@ -227,7 +225,7 @@ public class Player : MonoBehaviour
         {
             for (int index = 1; index < 8; index++)
             {
-                PlayerPrefs.SetString((string)RuntimeServices.op_Addition("BIKE_", index), Crypt.Encrypt("100"));
+                PlayerPrefs.SetString("BIKE_" + index, Crypt.Encrypt("100"));
             }
         }
         if (!PlayerPrefs.HasKey("BIKE_7"))
@@ -235,7 +233,7 @@ public class Player : MonoBehaviour
             PlayerPrefs.SetString("BIKE_7", Crypt.Encrypt("100"));
         }
         data[0] = Crypt.Encrypt("<?xml version='1.0'?><data><LOGIN>" + System.Security.SecurityElement.Escape(login) + "</LOGIN><RAITING>" + raiting + "</RAITING><id>" + id + "</id><countMoney>" + cash + "</countMoney><countGolden>" + gold + "</countGolden><barticle>" + getStringBArticle() + "</barticle><vip>" + VIP + "</vip></data>");
-        File.WriteAllLines((string)RuntimeServices.op_Addition(Application.persistentDataPath, "/player.wl"), data);
+        File.WriteAllLines(Application.persistentDataPath + "/player.wl", data);
         updateTimePlayed();
     }
 
@@ -253,7 +251,7 @@ public class Player : MonoBehaviour
             {
                 cash -= price;
             }
-            Debug.Log((string)RuntimeServices.op_Addition("buyItemByCash ", price));
+            Debug.Log("buyItemByCash " + price);
             updateConfig();
             result = true;
         }
@@ -267,24 +265,24 @@ public class Player : MonoBehaviour
 
     public static string getStringBArticle()
     {
-        string text = string.Empty;
+        string articles = string.Empty;
         if (bArticle.length > 0)
         {
-            object obj = bArticle[0];
-            if (!(obj is string))
+            object first = bArticle[0];
+            if (!(first is string))
             {
-                obj = RuntimeServices.Coerce(obj, typeof(string));
+                first = RuntimeServices.Coerce(first, typeof(string));
             }
-            text = (string)obj;
+            articles = (string)first;
             for (int i = 1; i < bArticle.length; i++)
             {
                 if (!RuntimeServices.EqualityOperator(bArticle[i], string.Empty))
                 {
-                    text = (string)RuntimeServices.op_Addition(text, (string)RuntimeServices.op_Addition("|", bArticle[i]));
+                    articles = articles + "|" + bArticle[i];
                 }
             }
         }
-        return text;
+        return articles;
     }
 
     public static bool addBArticle(string article)
@@ -296,7 +294,7 @@ public class Player : MonoBehaviour
             Analytics.CustomEvent("Shop Items", new Dictionary<string, object>()
             {
                 {
-                    (string)RuntimeServices.op_Addition("Article #", article),
+                    "Article #" + article,
                     PlayerPrefs.GetFloat("PlayingTime")
                 }
             });
@@ -354,13 +352,13 @@ public class Player : MonoBehaviour
         if (RemoteSettings.GetBool("BikeRepair", true))
         {
             int cb = PlayerPrefs.GetInt("Bike");
-            if (UnityBuiltins.parseInt(Crypt.Decrypt(PlayerPrefs.GetString((string)RuntimeServices.op_Addition("BIKE_", cb)))) - value <= 0)
+            if (UnityBuiltins.parseInt(Crypt.Decrypt(PlayerPrefs.GetString("BIKE_" + cb))) - value <= 0)
             {
-                PlayerPrefs.SetString((string)RuntimeServices.op_Addition("BIKE_", cb), Crypt.Encrypt("0"));
+                PlayerPrefs.SetString("BIKE_" + cb, Crypt.Encrypt("0"));
             }
             else
             {
-                PlayerPrefs.SetString((string)RuntimeServices.op_Addition("BIKE_", cb), Crypt.Encrypt((UnityBuiltins.parseInt(Crypt.Decrypt(PlayerPrefs.GetString((string)RuntimeServices.op_Addition("BIKE_", cb)))) - value) + string.Empty));
+                PlayerPrefs.SetString("BIKE_" + cb, Crypt.Encrypt((UnityBuiltins.parseInt(Crypt.Decrypt(PlayerPrefs.GetString("BIKE_" + cb))) - value) + string.Empty));
             }
             updateConfig();
         }
@@ -368,7 +366,7 @@ public class Player : MonoBehaviour
 
     public static int GetCurrentStrength()
     {
-        return RemoteSettings.GetBool("BikeRepair", true) ? (UnityBuiltins.parseInt(Crypt.Decrypt(PlayerPrefs.GetString((string)RuntimeServices.op_Addition("BIKE_", PlayerPrefs.GetInt("Bike")))))) : 100;
+        return RemoteSettings.GetBool("BikeRepair", true) ? (UnityBuiltins.parseInt(Crypt.Decrypt(PlayerPrefs.GetString("BIKE_" + PlayerPrefs.GetInt("Bike"))))) : 100;
     }
 
     public static void addRaiting(int value)

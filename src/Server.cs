@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -32,19 +31,19 @@ public class Server : MonoBehaviour
 
     public static IEnumerator Send(string data)
     {
-        file = new WWW((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(protocol, host), data));
+        file = new WWW(protocol + host + data);
         yield return file;
     }
 
     public static IEnumerator Send2(string data)
     {
-        file2 = new WWW((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(protocol, host), data));
+        file2 = new WWW(protocol + host + data);
         yield return file2;
     }
 
     public static void voidSend(string data)
     {
-        WWW wWW = new WWW((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(protocol, host), data));
+        new WWW(protocol + host + data);
     }
 
     private static object wait(float load)
