@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
@@ -78,11 +77,10 @@ public class UIChangeBike : MonoBehaviour
 		// With no lookFromOpen on bike 0, this instance only applies the saved bike and disables
 		// itself, so Update never runs. The disable also fires OnDisable, which applies the saved
 		// bike again.
-		if (this.bike[0x0].lookFromOpen == null)
+		if (this.bike[0].lookFromOpen == null)
 		{
 			ChangeBike(PrefsToArray(PlayerPrefs.GetInt("Bike")));
-			UIChangeBike uIChangeBike = (UIChangeBike)(object)((Component)this).gameObject.GetComponent(typeof(UIChangeBike));
-			((Behaviour)uIChangeBike).enabled = false;
+			((UIChangeBike)gameObject.GetComponent(typeof(UIChangeBike))).enabled = false;
 		}
 		else
 		{
@@ -90,23 +88,23 @@ public class UIChangeBike : MonoBehaviour
 			curObject = PrefsToArray(PlayerPrefs.GetInt("Bike"));
 		}
 		// Update moves the main camera's parent, not the camera itself.
-		cam = ((Component)Camera.main).transform.parent;
+		cam = Camera.main.transform.parent;
 	}
 
 	public virtual void NextBike()
 	{
 		// There is no wraparound past the last bike.
-		if (curObject + 0x1 < bike.Length)
+		if (curObject + 1 < bike.Length)
 		{
-			ChangeBike(curObject + 0x1);
+			ChangeBike(curObject + 1);
 		}
 	}
 
 	public virtual void PrevBike()
 	{
-		if (curObject - 0x1 >= 0x0)
+		if (curObject - 1 >= 0)
 		{
-			ChangeBike(curObject - 0x1);
+			ChangeBike(curObject - 1);
 		}
 	}
 
@@ -128,10 +126,10 @@ public class UIChangeBike : MonoBehaviour
 		if (closeVideoRect.active && ads.stateAd)
 		{
 			ads.stateAd = false;
-			((Component)closeVideoRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+			closeVideoRect.transform.GetChild(0).gameObject.SetActive(true);
 			BuyBike();
 			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			dictionary.Add("Dirt scooter", 0x1);
+			dictionary.Add("Dirt scooter", 1);
 			Analytics.CustomEvent("Bike by ads", dictionary);
 		}
 		else if (PlayerPrefs.GetInt("AllBikes") == 1)
@@ -155,13 +153,13 @@ public class UIChangeBike : MonoBehaviour
 		// distance per frame.
 		if (openRect.active)
 		{
-			((Component)cam).transform.position = Vector3.Slerp(((Component)cam).transform.position, bike[curObject].lookFromOpen.position, (0.05f * Time.deltaTime) * 90f);
-			((Component)cam).transform.rotation = Quaternion.Slerp(((Component)cam).transform.rotation, bike[curObject].lookFromOpen.rotation, (0.05f * Time.deltaTime) * 90f);
+			cam.transform.position = Vector3.Slerp(cam.transform.position, bike[curObject].lookFromOpen.position, (0.05f * Time.deltaTime) * 90f);
+			cam.transform.rotation = Quaternion.Slerp(cam.transform.rotation, bike[curObject].lookFromOpen.rotation, (0.05f * Time.deltaTime) * 90f);
 		}
 		else
 		{
-			((Component)cam).transform.position = Vector3.Slerp(((Component)cam).transform.position, bike[curObject].lookFromClose.position, (0.05f * Time.deltaTime) * 90f);
-			((Component)cam).transform.rotation = Quaternion.Slerp(((Component)cam).transform.rotation, bike[curObject].lookFromClose.rotation, (0.05f * Time.deltaTime) * 90f);
+			cam.transform.position = Vector3.Slerp(cam.transform.position, bike[curObject].lookFromClose.position, (0.05f * Time.deltaTime) * 90f);
+			cam.transform.rotation = Quaternion.Slerp(cam.transform.rotation, bike[curObject].lookFromClose.rotation, (0.05f * Time.deltaTime) * 90f);
 		}
 	}
 
@@ -177,92 +175,92 @@ public class UIChangeBike : MonoBehaviour
 		if (curObject != num)
 		{
 			bike[curObject].deSelect.SetActive(true);
-			((Component)((Component)rootIndicator.GetChild(curObject)).transform.GetChild(0x0)).gameObject.SetActive(false);
+			rootIndicator.GetChild(curObject).transform.GetChild(0).gameObject.SetActive(false);
 		}
 		bike[num].@object.SetActive(true);
 		// Index 0 counts as owned even without its article.
-		if (Player.checkBArticle(bike[num].article) || num == 0x0)
+		if (Player.checkBArticle(bike[num].article) || num == 0)
 		{
 			if (closeRect.active)
 			{
-				((Component)closeRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPRect.active)
 			{
-				((Component)closeVIPRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVideoRect.active)
 			{
-				((Component)closeVideoRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVideoRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPScooterRect.active)
 			{
-				((Component)closeVIPScooterRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPScooterRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			openRect.SetActive(true);
 			// Only owned bikes are saved, as index + 1. Index 2 is stored as 3.
 			PlayerPrefs.SetInt("Bike", ArrayToPrefs(num));
 		}
-		else if (RuntimeServices.EqualityOperator(bike[num].article, "80"))
+		else if (bike[num].article == "80")
 		{
 			if (openRect.active)
 			{
-				((Component)openRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				openRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeRect.active)
 			{
-				((Component)closeRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPRect.active)
 			{
-				((Component)closeVIPRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPScooterRect.active)
 			{
-				((Component)closeVIPScooterRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPScooterRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			closeVideoRect.SetActive(true);
 		}
-		else if (RuntimeServices.EqualityOperator(bike[num].article, "70"))
+		else if (bike[num].article == "70")
 		{
 			if (openRect.active)
 			{
-				((Component)openRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				openRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeRect.active)
 			{
-				((Component)closeRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVideoRect.active)
 			{
-				((Component)closeVideoRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVideoRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPScooterRect.active)
 			{
-				((Component)closeVIPScooterRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPScooterRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			dictionary.Add("Open", 0x1);
+			dictionary.Add("Open", 1);
 			Analytics.CustomEvent("Open VIP bmx", dictionary);
 			closeVIPRect.SetActive(true);
 		}
-		else if (RuntimeServices.EqualityOperator(bike[num].article, "60"))
+		else if (bike[num].article == "60")
 		{
 			if (openRect.active)
 			{
-				((Component)openRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				openRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeRect.active)
 			{
-				((Component)closeRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVideoRect.active)
 			{
-				((Component)closeVideoRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVideoRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPRect.active)
 			{
-				((Component)closeVIPRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			closeVIPScooterRect.SetActive(true);
 		}
@@ -270,24 +268,24 @@ public class UIChangeBike : MonoBehaviour
 		{
 			if (openRect.active)
 			{
-				((Component)openRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				openRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVideoRect.active)
 			{
-				((Component)closeVideoRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVideoRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPRect.active)
 			{
-				((Component)closeVIPRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			else if (closeVIPScooterRect.active)
 			{
-				((Component)closeVIPScooterRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+				closeVIPScooterRect.transform.GetChild(0).gameObject.SetActive(true);
 			}
 			closeRect.SetActive(true);
 		}
 		// Articles 10, 80, 90, 100 and 110 have no paint button.
-		if (RuntimeServices.EqualityOperator(bike[num].article, "10") || RuntimeServices.EqualityOperator(bike[num].article, "80") || RuntimeServices.EqualityOperator(bike[num].article, "90") || RuntimeServices.EqualityOperator(bike[num].article, "100") || RuntimeServices.EqualityOperator(bike[num].article, "110"))
+		if (bike[num].article == "10" || bike[num].article == "80" || bike[num].article == "90" || bike[num].article == "100" || bike[num].article == "110")
 		{
 			paintBtn.SetActive(false);
 		}
@@ -295,7 +293,7 @@ public class UIChangeBike : MonoBehaviour
 		{
 			paintBtn.SetActive(true);
 		}
-		if (RuntimeServices.EqualityOperator(bike[num].article, "10"))
+		if (bike[num].article == "10")
 		{
 			theVaultAdvertisment.SetActive(true);
 		}
@@ -303,7 +301,7 @@ public class UIChangeBike : MonoBehaviour
 		{
 			theVaultAdvertisment.SetActive(false);
 		}
-		if (RuntimeServices.EqualityOperator(bike[num].article, "100"))
+		if (bike[num].article == "100")
 		{
 			obvovikSmithyAdvertisment.SetActive(true);
 		}
@@ -313,12 +311,12 @@ public class UIChangeBike : MonoBehaviour
 		}
 		// curObject changes only here, after the old bike was cleared above.
 		curObject = num;
-		((Component)((Component)rootIndicator.GetChild(curObject)).transform.GetChild(0x0)).gameObject.SetActive(true);
+		rootIndicator.GetChild(curObject).transform.GetChild(0).gameObject.SetActive(true);
 		nameText.text = bike[curObject].name;
-		priceText.text = RuntimeServices.op_Addition(bike[curObject].price, string.Empty);
+		priceText.text = bike[curObject].price + string.Empty;
 		// Next is disabled on the last bike and Prev on the first. With one bike the first branch
 		// wins, so Prev stays enabled.
-		if (curObject == bike.Length - 0x1)
+		if (curObject == bike.Length - 1)
 		{
 			((Selectable)btnNext).interactable = false;
 			((Selectable)btnPrev).interactable = true;
@@ -326,7 +324,7 @@ public class UIChangeBike : MonoBehaviour
 		else
 		{
 			((Selectable)btnNext).interactable = true;
-			if (curObject == 0x0)
+			if (curObject == 0)
 			{
 				((Selectable)btnPrev).interactable = false;
 			}
@@ -348,7 +346,7 @@ public class UIChangeBike : MonoBehaviour
 		if (Player.buyItemByCash(bike[curObject].price))
 		{
 			Player.addBArticle(bike[curObject].article);
-			((Component)closeRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+			closeRect.transform.GetChild(0).gameObject.SetActive(true);
 			ChangeBike(curObject);
 		}
 	}
@@ -358,7 +356,7 @@ public class UIChangeBike : MonoBehaviour
 	/// </summary>
 	public virtual void BuyAllBikes()
 	{
-		((Component)closeRect.transform.GetChild(0x0)).gameObject.SetActive(true);
+		closeRect.transform.GetChild(0).gameObject.SetActive(true);
 		ChangeBike(curObject);
 	}
 
@@ -374,11 +372,11 @@ public class UIChangeBike : MonoBehaviour
 	/// </summary>
 	public virtual int ArrayToPrefs(int num)
 	{
-		return num + 0x1;
+		return num + 1;
 	}
 
 	public virtual int PrefsToArray(int num)
 	{
-		return num - 0x1;
+		return num - 1;
 	}
 }

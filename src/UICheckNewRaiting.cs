@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,8 +21,8 @@ public class UICheckNewRaiting : MonoBehaviour
 	{
 		if (PlayerPrefs.HasKey("UpdateRaiting"))
 		{
-			Text text = (Text)(object)((Component)@object.transform.GetChild(0x1)).gameObject.GetComponent(typeof(Text));
-			text.text = RuntimeServices.op_Addition("+", PlayerPrefs.GetInt("UpdateRaiting"));
+			Text raitingText = (Text)@object.transform.GetChild(1).gameObject.GetComponent(typeof(Text));
+			raitingText.text = "+" + PlayerPrefs.GetInt("UpdateRaiting");
 			@object.SetActive(true);
 			// Cleared after display, so each value shows once.
 			PlayerPrefs.DeleteKey("UpdateRaiting");

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.Analytics.Experimental;
 using UnityEngine.UI;
@@ -28,26 +27,25 @@ public class UICheckRang : MonoBehaviour
 
 	public virtual void SetWindow()
 	{
-		Text text = (Text)(object)((Component)objectNewRang.transform.GetChild(0x3)).gameObject.GetComponent(typeof(Text));
-		text.text = SmartLocalization.LanguageManager.Instance.GetTextValue("NewRaiting.NowYouAre") + " " + Player.getRank() + "!";
+		Text rankText = (Text)objectNewRang.transform.GetChild(3).gameObject.GetComponent(typeof(Text));
+		rankText.text = SmartLocalization.LanguageManager.Instance.GetTextValue("NewRaiting.NowYouAre") + " " + Player.getRank() + "!";
 		// The prize grows by 500 for each new rank shown, e.g. 500, 1000, 1500. GetPrize pays the
 		// current total.
-		PlayerPrefs.SetInt("LastPrizeNewRank", PlayerPrefs.GetInt("LastPrizeNewRank") + 0x1F4);
-		Text text2 = (Text)(object)((Component)objectNewRang.transform.GetChild(0x5).GetChild(0)).gameObject.GetComponent(typeof(Text));
-		text2.text = RuntimeServices.op_Addition("+", PlayerPrefs.GetInt("LastPrizeNewRank"));
+		PlayerPrefs.SetInt("LastPrizeNewRank", PlayerPrefs.GetInt("LastPrizeNewRank") + 500);
+		Text prizeText = (Text)objectNewRang.transform.GetChild(5).GetChild(0).gameObject.GetComponent(typeof(Text));
+		prizeText.text = "+" + PlayerPrefs.GetInt("LastPrizeNewRank");
 		AnalyticsEvent.LevelUp(Player.getRank(), null);
 	}
 
 	public virtual void Check()
 	{
-		if (!RuntimeServices.EqualityOperator(PlayerPrefs.GetString("OldRang"), Player.getRank()))
+		if (PlayerPrefs.GetString("OldRang") != Player.getRank())
 		{
 			SetWindow();
 			objectNewRang.SetActive(true);
 			PlayerPrefs.SetString("OldRang", Player.getRank());
 			// Disables itself after one popup, so Update stops checking.
-			UICheckRang uICheckRang = (UICheckRang)(object)((Component)this).gameObject.GetComponent("UICheckRang");
-			((Behaviour)uICheckRang).enabled = false;
+			((UICheckRang)gameObject.GetComponent("UICheckRang")).enabled = false;
 		}
 	}
 

@@ -15,7 +15,7 @@ public class UICheckSound : MonoBehaviour
 	public virtual void Start()
 	{
 		// Only 1 means on. Any other value, including a missing key, shows off.
-		if (PlayerPrefs.GetInt("Music") == 0x1)
+		if (PlayerPrefs.GetInt("Music") == 1)
 		{
 			on.SetActive(true);
 			off.SetActive(false);

@@ -21,8 +21,8 @@ public class UIClickMiniSlider : MonoBehaviour
 	{
 		// Both references are looked up by object name at Start, replacing inspector values.
 		// "Slides" and "AudioController" must exist.
-		scriptSlides = (UISlides)(object)GameObject.Find("Slides").GetComponent("UISlides");
-		clickAudio = (AudioMenu)(object)GameObject.Find("AudioController").GetComponent("AudioMenu");
+		scriptSlides = (UISlides)GameObject.Find("Slides").GetComponent("UISlides");
+		clickAudio = (AudioMenu)GameObject.Find("AudioController").GetComponent("AudioMenu");
 	}
 
 	public virtual void Click()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,25 +40,25 @@ public class UIClosedLevel : MonoBehaviour
 	/// </summary>
 	public virtual void StartCheck()
 	{
-		if (Player.raiting < levelForOpen && !PlayerPrefs.HasKey(RuntimeServices.op_Addition("OpenLevel ", curLevel)))
+		if (Player.raiting < levelForOpen && !PlayerPrefs.HasKey("OpenLevel " + curLevel))
 		{
 			close.SetActive(true);
-			Text text = (Text)(object)((Component)close.transform.GetChild(0x0)).GetComponent(typeof(Text));
-			text.text = RuntimeServices.op_Addition(levelForOpen, string.Empty);
-			Text text2 = (Text)(object)((Component)info.transform.GetChild(0x1)).GetComponent(typeof(Text));
+			Text closeText = (Text)close.transform.GetChild(0).GetComponent(typeof(Text));
+			closeText.text = levelForOpen + string.Empty;
+			Text infoText = (Text)info.transform.GetChild(1).GetComponent(typeof(Text));
 			// After the first pass no "*" remains, so repeat calls leave the text unchanged.
-			text2.text = text2.text.Replace("*", RuntimeServices.op_Addition(levelForOpen, string.Empty));
+			infoText.text = infoText.text.Replace("*", levelForOpen + string.Empty);
 		}
-		else if (Player.raiting >= levelForOpen && !PlayerPrefs.HasKey(RuntimeServices.op_Addition("OpenLevel ", curLevel)))
+		else if (Player.raiting >= levelForOpen && !PlayerPrefs.HasKey("OpenLevel " + curLevel))
 		{
 			opened.SetActive(true);
-			Text text3 = (Text)(object)((Component)opened.transform.GetChild(0x0)).GetComponent(typeof(Text));
-			text3.text = RuntimeServices.op_Addition(levelForOpen, string.Empty);
+			Text openedText = (Text)opened.transform.GetChild(0).GetComponent(typeof(Text));
+			openedText.text = levelForOpen + string.Empty;
 		}
 		else
 		{
 			// This branch rewrites the key every frame.
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("OpenLevel ", curLevel), 0x1);
+			PlayerPrefs.SetInt("OpenLevel " + curLevel, 1);
 			open = true;
 			close.SetActive(false);
 		}
@@ -70,7 +69,7 @@ public class UIClosedLevel : MonoBehaviour
 		// Rating is checked again, so Open does nothing before the requirement is met.
 		if (Player.raiting >= levelForOpen)
 		{
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("OpenLevel ", curLevel), 0x1);
+			PlayerPrefs.SetInt("OpenLevel " + curLevel, 1);
 			opened.SetActive(false);
 			open = true;
 		}

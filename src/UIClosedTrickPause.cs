@@ -29,6 +29,6 @@ public class UIClosedTrickPause : MonoBehaviour
 	/// </summary>
 	public virtual void CloseTrick(int num)
 	{
-		((Component)content.GetChild(num).GetChild(0x4)).gameObject.SetActive(true);
+		content.GetChild(num).GetChild(4).gameObject.SetActive(true);
 	}
 }

@@ -25,11 +25,11 @@ public class UICompletedMission : MonoBehaviour
 		{
 			frm++;
 		}
-		if (frm == 0x46)
+		if (frm == 70)
 		{
 			close.Enable();
 			active = false;
-			frm = 0x0;
+			frm = 0;
 		}
 	}
 
@@ -41,11 +41,11 @@ public class UICompletedMission : MonoBehaviour
 	public virtual void Visual()
 	{
 		// Nothing shows while "Tutor" is non-zero.
-		if (PlayerPrefs.GetInt("Tutor") == 0x0)
+		if (PlayerPrefs.GetInt("Tutor") == 0)
 		{
 			active = true;
 			open.Enable();
-			frm = 0x0;
+			frm = 0;
 		}
 	}
 }

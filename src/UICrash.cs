@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
@@ -28,6 +27,6 @@ public class UICrash : MonoBehaviour
 	{
 		// The step is sum per second, so the count reaches the target in about one second.
 		count = Mathf.MoveTowards(count, sum, (float)(Time.deltaTime * sum));
-		scr.text = RuntimeServices.op_Addition(Mathf.RoundToInt(count), string.Empty);
+		scr.text = Mathf.RoundToInt(count) + string.Empty;
 	}
 }

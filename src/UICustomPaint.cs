@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
@@ -60,32 +59,32 @@ public class UICustomPaint : MonoBehaviour
 	/// </summary>
 	public virtual void itemClick(string command)
 	{
-		string[] array = command.Split(new string[0x1]
+		string[] args = command.Split(new string[1]
 		{
 			"_"
 		}, StringSplitOptions.None);
 		// The highlight moves to the clicked item. The previous one is cleared unless it is the
 		// same item.
-		items[UnityBuiltins.parseInt(array[0x1])].select.active = true;
-		if (UnityBuiltins.parseInt(array[0x1]) != selectNow)
+		items[UnityBuiltins.parseInt(args[1])].select.active = true;
+		if (UnityBuiltins.parseInt(args[1]) != selectNow)
 		{
 			items[selectNow].select.active = false;
 		}
-		Debug.Log((object)selectNow);
+		Debug.Log(selectNow);
 		// Paint is paid in gold. On success the article is added straight to bArticle.
-		if (RuntimeServices.EqualityOperator(array[0x0], "BUY") && Player.buyItemByGold(UnityBuiltins.parseInt(items[UnityBuiltins.parseInt(array[0x1])].price)))
+		if (args[0] == "BUY" && Player.buyItemByGold(UnityBuiltins.parseInt(items[UnityBuiltins.parseInt(args[1])].price)))
 		{
-			Player.bArticle.Add(items[UnityBuiltins.parseInt(array[0x1])].article);
-			items[UnityBuiltins.parseInt(array[0x1])].@lock.SetActive(false);
-			showTexture(UnityBuiltins.parseInt(array[0x1]));
-			Player.buyItemByCash(0x0);
+			Player.bArticle.Add(items[UnityBuiltins.parseInt(args[1])].article);
+			items[UnityBuiltins.parseInt(args[1])].@lock.SetActive(false);
+			showTexture(UnityBuiltins.parseInt(args[1]));
+			Player.buyItemByCash(0);
 		}
 		// Also runs right after a purchase, so a new paint is applied twice.
-		if (Player.checkBArticle(items[UnityBuiltins.parseInt(array[0x1])].article))
+		if (Player.checkBArticle(items[UnityBuiltins.parseInt(args[1])].article))
 		{
-			showTexture(UnityBuiltins.parseInt(array[0x1]));
+			showTexture(UnityBuiltins.parseInt(args[1]));
 		}
-		selectNow = UnityBuiltins.parseInt(array[0x1]);
+		selectNow = UnityBuiltins.parseInt(args[1]);
 	}
 
 	private void showTexture(int num)
@@ -100,42 +99,42 @@ public class UICustomPaint : MonoBehaviour
 
 	private void createShop()
 	{
-		float num = ((RectTransform)(object)itemPrefab.GetComponent(typeof(RectTransform))).rect.width;
+		float itemWidth = ((RectTransform)itemPrefab.GetComponent(typeof(RectTransform))).rect.width;
 		// The gap fits whole items across the width. Width 520 and item 100 give 5 items and gap
 		// 520/5 - 100 = 4.
-		float num2 = ((RectTransform)(object)((Component)this).GetComponent(typeof(RectTransform))).rect.width / Mathf.Floor(((RectTransform)(object)((Component)this).GetComponent(typeof(RectTransform))).rect.width / num) - num;
-		for (int i = 0x0; i < items.Length; i++)
+		float gap = ((RectTransform)GetComponent(typeof(RectTransform))).rect.width / Mathf.Floor(((RectTransform)GetComponent(typeof(RectTransform))).rect.width / itemWidth) - itemWidth;
+		for (int i = 0; i < items.Length; i++)
 		{
 			// Item i sits at x = i*(width+gap-1)+65. Width 100 and gap 4 give 65, 168, 271.
-			GameObject gameObject = UnityEngine.Object.Instantiate(itemPrefab);
-			gameObject.transform.SetParent(((Component)this).transform, true);
-			((RectTransform)(object)gameObject.GetComponent(typeof(RectTransform))).localScale = new Vector3(0.95f, 0.95f, 0.95f);
-			((RectTransform)(object)gameObject.GetComponent(typeof(RectTransform))).anchoredPosition = new Vector2(i * (num + num2 - 1f) + 65f, 0f);
-			((ItemButton)(object)((Component)gameObject.transform).GetComponent(typeof(ItemButton))).num = i;
-			((Text)(object)((Component)gameObject.transform.Find("title")).GetComponent(typeof(Text))).text = items[i].name;
-			((Image)(object)((Component)gameObject.transform.Find("bg")).GetComponent(typeof(Image))).sprite = items[i].imageItem;
-			((Text)(object)((Component)gameObject.transform.Find("lock/buy/price")).GetComponent(typeof(Text))).text = items[i].price;
+			GameObject item = UnityEngine.Object.Instantiate(itemPrefab);
+			item.transform.SetParent(transform, true);
+			((RectTransform)item.GetComponent(typeof(RectTransform))).localScale = new Vector3(0.95f, 0.95f, 0.95f);
+			((RectTransform)item.GetComponent(typeof(RectTransform))).anchoredPosition = new Vector2(i * (itemWidth + gap - 1f) + 65f, 0f);
+			((ItemButton)item.transform.GetComponent(typeof(ItemButton))).num = i;
+			((Text)item.transform.Find("title").GetComponent(typeof(Text))).text = items[i].name;
+			((Image)item.transform.Find("bg").GetComponent(typeof(Image))).sprite = items[i].imageItem;
+			((Text)item.transform.Find("lock/buy/price").GetComponent(typeof(Text))).text = items[i].price;
 			// Both come from the prefab copy's "active" and "lock" children.
-			items[i].select = ((Component)gameObject.transform.Find("active")).gameObject;
-			items[i].@lock = ((Component)gameObject.transform.Find("lock")).gameObject;
+			items[i].select = item.transform.Find("active").gameObject;
+			items[i].@lock = item.transform.Find("lock").gameObject;
 			if (Player.checkBArticle(items[i].article))
 			{
 				items[i].@lock.SetActive(false);
 			}
-			RectTransform obj = (RectTransform)(object)((Component)this).gameObject.GetComponent(typeof(RectTransform));
-			((RectTransform)(object)((Component)((Component)this).gameObject.transform.parent).GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(60 + 100 * visibleItemInRaw, 86.16f);
+			RectTransform rect = (RectTransform)gameObject.GetComponent(typeof(RectTransform));
+			((RectTransform)gameObject.transform.parent.GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(60 + 100 * visibleItemInRaw, 86.16f);
 			// More items than visibleItemInRaw widen the content to 110 per item, e.g. 8 give 880.
 			// Otherwise the ScrollRect two levels up is disabled. The viewport width is 60 +
 			// 100*visibleItemInRaw.
 			if (visibleItemInRaw < items.Length)
 			{
-				obj.sizeDelta = new Vector2(110f * items.Length, 74f);
-				((RectTransform)(object)((Component)this).gameObject.GetComponent(typeof(RectTransform))).anchoredPosition = new Vector2(55f * items.Length - 5f, 45f);
+				rect.sizeDelta = new Vector2(110f * items.Length, 74f);
+				((RectTransform)gameObject.GetComponent(typeof(RectTransform))).anchoredPosition = new Vector2(55f * items.Length - 5f, 45f);
 			}
 			else
 			{
-				ScrollRect scrollRect = (ScrollRect)(object)((Component)((Component)this).gameObject.transform.parent.parent).GetComponent(typeof(ScrollRect));
-				((Behaviour)scrollRect).enabled = false;
+				ScrollRect scrollRect = (ScrollRect)gameObject.transform.parent.parent.GetComponent(typeof(ScrollRect));
+				scrollRect.enabled = false;
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.Analytics.Experimental;
 using UnityEngine.UI;
@@ -34,7 +33,7 @@ public class UISecondChanseTrain : MonoBehaviour
         AnalyticsEvent.AdOffer(
             true,
             AdvertisingNetwork.UnityAds,
-            (RuntimeServices.op_Addition("SecondChance_", Application.loadedLevelName) == "SecondChance_EditorPlay") ? "Editor" : "Regular",
+            ("SecondChance_" + Application.loadedLevelName == "SecondChance_EditorPlay") ? "Editor" : "Regular",
             (System.Collections.Generic.IDictionary<string, object>)null
         );
     }
@@ -52,7 +51,7 @@ public class UISecondChanseTrain : MonoBehaviour
             animTxt.text = txt.text;
             animObj.SetActive(true);
         }
-        txt.text = RuntimeServices.op_Addition((object)Mathf.RoundToInt(interval), string.Empty);
+        txt.text = Mathf.RoundToInt(interval) + string.Empty;
     }
 
     public virtual void Main()
