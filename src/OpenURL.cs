@@ -10,13 +10,13 @@ public class OpenURL : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OpenUrl(string url)
 	{
-		global::UnityEngine.Application.OpenURL(url);
+		UnityEngine.Application.OpenURL(url);
 	}
 
 	public virtual void OpenUrlGP()
 	{
 		// The address comes from the static Player.gpLink.
-		global::UnityEngine.Application.OpenURL(Player.gpLink);
+		UnityEngine.Application.OpenURL(Player.gpLink);
 	}
 
 	public virtual void Main()

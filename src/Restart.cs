@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Analytics;
 
 public class Restart : MonoBehaviour
 {
@@ -21,68 +23,68 @@ public class Restart : MonoBehaviour
 	{
 		// The level index passed to analytics is the build index minus one, so the first scene in
 		// the build order is not counted as a level.
-		global::UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelStart(global::UnityEngine.Application.loadedLevel - 1, global::Locations.getNameByNameScene(global::UnityEngine.Application.loadedLevelName), ((global::System.Collections.Generic.IDictionary<string, object>)(null)));
-		string loadedLevelName = global::UnityEngine.Application.loadedLevelName;
+		UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelStart(Application.loadedLevel - 1, Locations.getNameByNameScene(Application.loadedLevelName), ((System.Collections.Generic.IDictionary<string, object>)(null)));
+		string loadedLevelName = Application.loadedLevelName;
 		// Each listed scene gets its own trigger prefab, and prefabTrigger needs at least ten
 		// entries for Level_11. Level_10 and every other scene spawn nothing, which leaves trig
 		// null.
 		if (loadedLevelName == "Level_01")
 		{
-			trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[0])));
+			trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[0]);
 		}
 		else
 		{
 			if (loadedLevelName == "Level_02")
 			{
-				trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[1])));
+				trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[1]);
 			}
 			else
 			{
 				if (loadedLevelName == "Level_03")
 				{
-					trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[2])));
+					trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[2]);
 				}
 				else
 				{
 					if (loadedLevelName == "Level_04")
 					{
-						trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[3])));
+						trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[3]);
 					}
 					else
 					{
 						if (loadedLevelName == "Level_05")
 						{
-							trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[4])));
+							trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[4]);
 						}
 						else
 						{
 							if (loadedLevelName == "Level_06")
 							{
-								trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[5])));
+								trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[5]);
 							}
 							else
 							{
 								if (loadedLevelName == "Level_07")
 								{
-									trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[6])));
+									trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[6]);
 								}
 								else
 								{
 									if (loadedLevelName == "Level_08")
 									{
-										trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[7])));
+										trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[7]);
 									}
 									else
 									{
 										if (loadedLevelName == "Level_09")
 										{
-											trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[8])));
+											trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[8]);
 										}
 										else
 										{
 											if (loadedLevelName == "Level_11")
 											{
-												trig = ((global::UnityEngine.GameObject)(global::UnityEngine.Object.Instantiate(prefabTrigger[9])));
+												trig = (GameObject)UnityEngine.Object.Instantiate(prefabTrigger[9]);
 											}
 										}
 									}
@@ -95,10 +97,10 @@ public class Restart : MonoBehaviour
 		}
 		// ResetDeath is 1 only while a second-chance reload is in progress, so the reload does not
 		// count as a new game played.
-		if (global::UnityEngine.PlayerPrefs.GetInt("ResetDeath") != 1)
+		if (PlayerPrefs.GetInt("ResetDeath") != 1)
 		{
-			global::Stats.gamePlayed++;
-			global::Stats.updateConfig();
+			Stats.gamePlayed++;
+			Stats.updateConfig();
 		}
 	}
 
@@ -106,9 +108,9 @@ public class Restart : MonoBehaviour
 	{
 		// A strength above 1 pays for a plain reload after damage is updated. Otherwise the player
 		// goes back to the menu through the splash scene.
-		if (global::Player.GetCurrentStrength() > 1)
+		if (Player.GetCurrentStrength() > 1)
 		{
-			global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 0);
+			PlayerPrefs.SetInt("ResetDeath", 0);
 			dmg.UpdateDamage();
 			ReloadLevel();
 		}
@@ -122,15 +124,15 @@ public class Restart : MonoBehaviour
 	{
 		// The splash scene reads LevelForLoad to decide what to open next. Deleting BuyEnergy
 		// drops any energy purchase made for this run.
-		global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 0);
-		global::UnityEngine.PlayerPrefs.SetString("LevelForLoad", "Level_00");
-		global::UnityEngine.PlayerPrefs.DeleteKey("BuyEnergy");
-		global::UnityEngine.Application.LoadLevel("Splash");
+		PlayerPrefs.SetInt("ResetDeath", 0);
+		PlayerPrefs.SetString("LevelForLoad", "Level_00");
+		PlayerPrefs.DeleteKey("BuyEnergy");
+		Application.LoadLevel("Splash");
 	}
 
 	public virtual void ReloadLevel()
 	{
-		global::UnityEngine.Application.LoadLevel(global::UnityEngine.Application.loadedLevelName);
+		Application.LoadLevel(Application.loadedLevelName);
 	}
 
 	public virtual void Update()
@@ -154,7 +156,7 @@ public class Restart : MonoBehaviour
 	public virtual void BuyGoldSecondChance()
 	{
 		// The gold purchase is not checked here, and the second chance always follows the call.
-		global::Player.buyItemByGold(2);
+		Player.buyItemByGold(2);
 		SeconChanseTrain();
 	}
 
@@ -162,19 +164,19 @@ public class Restart : MonoBehaviour
 	{
 		// The prefixed string can never equal "EditorPlay", so the placement tag is always
 		// "Regular".
-		global::UnityEngine.Analytics.Experimental.AnalyticsEvent.AdStart(true, global::UnityEngine.Analytics.Experimental.AdvertisingNetwork.UnityAds, ((!(("SecondChance_" + global::UnityEngine.Application.loadedLevelName) == "EditorPlay")) ? "Regular" : "Editor"), ((global::System.Collections.Generic.IDictionary<string, object>)(null)));
-		global::Score score = ((global::Score)(cont.gameObject.GetComponent("Score")));
-		global::UnityEngine.PlayerPrefs.SetInt("PrevioseScore", ((int)(score.curScore)));
-		global::UnityEngine.PlayerPrefs.SetInt("PrevioseBestScore", ((int)(score.bestScore)));
+		UnityEngine.Analytics.Experimental.AnalyticsEvent.AdStart(true, UnityEngine.Analytics.Experimental.AdvertisingNetwork.UnityAds, ((!(("SecondChance_" + Application.loadedLevelName) == "EditorPlay")) ? "Regular" : "Editor"), ((System.Collections.Generic.IDictionary<string, object>)(null)));
+		Score score = (Score)cont.gameObject.GetComponent("Score");
+		PlayerPrefs.SetInt("PrevioseScore", (int)score.curScore);
+		PlayerPrefs.SetInt("PrevioseBestScore", (int)score.bestScore);
 		// The frame index is saved five frames ahead of the current one, so the reloaded run
 		// resumes just past the point of failure.
-		global::UnityEngine.PlayerPrefs.SetInt("PrevioseFrame", cont.currentFrame + 5);
+		PlayerPrefs.SetInt("PrevioseFrame", cont.currentFrame + 5);
 		// The reloaded scene uses this flag to skip counting a new game and to keep the saved
 		// progress. OutResults, RestartLevel and BackInMenu clear it again.
-		global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 1);
-		global::System.Collections.Generic.Dictionary<string, object> dictionary = new global::System.Collections.Generic.Dictionary<string, object>();
+		PlayerPrefs.SetInt("ResetDeath", 1);
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
 		dictionary.Add("Restart", 1);
-		global::UnityEngine.Analytics.Analytics.CustomEvent("Restart with ads", dictionary);
+		Analytics.CustomEvent("Restart with ads", dictionary);
 		string text = string.Empty;
 		// Mission completion is stored as one character per mission, "1" or "0". For example,
 		// missions 0 and 2 done out of four give "1010".
@@ -189,9 +191,9 @@ public class Restart : MonoBehaviour
 				text = text + "0";
 			}
 		}
-		global::UnityEngine.PlayerPrefs.SetString("PrevCompletedMission", text);
-		global::UnityEngine.PlayerPrefs.SetInt("PrevioseEnergy", ((int)(cont.E.difEnergy)));
-		global::UnityEngine.PlayerPrefs.SetInt("PrevioseSpeedRegen", ((int)(cont.E.speedRegen)));
+		PlayerPrefs.SetString("PrevCompletedMission", text);
+		PlayerPrefs.SetInt("PrevioseEnergy", (int)cont.E.difEnergy);
+		PlayerPrefs.SetInt("PrevioseSpeedRegen", (int)cont.E.speedRegen);
 		// Everything above goes to PlayerPrefs first because reloading the scene destroys this
 		// component and its state.
 		ReloadLevel();

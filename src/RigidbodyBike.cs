@@ -34,7 +34,7 @@ public class RigidbodyBike : MonoBehaviour
 		}
 		if ((cont.RGround || cont.FGround) && (cont.num_spin != 10 && cont.num_spin != 11))
 		{
-			rot_z = global::UnityEngine.Input.acceleration.z;
+			rot_z = Input.acceleration.z;
 		}
 	}
 
@@ -44,13 +44,13 @@ public class RigidbodyBike : MonoBehaviour
 		// suspension at once: 0.1 when trigger is 11 and 0.082 otherwise.
 		if (cont.trigger == 11)
 		{
-			cont.WheelF.suspensionDistance = global::UnityEngine.Mathf.MoveTowards(cont.WheelF.suspensionDistance, 0.1f, 10);
-			cont.WheelR.suspensionDistance = global::UnityEngine.Mathf.MoveTowards(cont.WheelR.suspensionDistance, 0.1f, 10);
+			cont.WheelF.suspensionDistance = Mathf.MoveTowards(cont.WheelF.suspensionDistance, 0.1f, 10);
+			cont.WheelR.suspensionDistance = Mathf.MoveTowards(cont.WheelR.suspensionDistance, 0.1f, 10);
 		}
 		else
 		{
-			cont.WheelF.suspensionDistance = global::UnityEngine.Mathf.MoveTowards(cont.WheelF.suspensionDistance, 0.082f, 10);
-			cont.WheelR.suspensionDistance = global::UnityEngine.Mathf.MoveTowards(cont.WheelR.suspensionDistance, 0.082f, 10);
+			cont.WheelF.suspensionDistance = Mathf.MoveTowards(cont.WheelF.suspensionDistance, 0.082f, 10);
+			cont.WheelR.suspensionDistance = Mathf.MoveTowards(cont.WheelR.suspensionDistance, 0.082f, 10);
 		}
 	}
 
@@ -60,15 +60,15 @@ public class RigidbodyBike : MonoBehaviour
 		{
 			// WheelCollider rpm times 6 gives degrees per second, because 360 / 60 = 6. For
 			// example, 100 rpm turns the mesh 600 degrees in one second.
-			WRmesh.transform.Rotate(0, 0, cont.WheelR.rpm * 6 * global::UnityEngine.Time.deltaTime);
-			WFmesh.transform.Rotate(0, 0, cont.WheelF.rpm * 6 * global::UnityEngine.Time.deltaTime);
+			WRmesh.transform.Rotate(0, 0, cont.WheelR.rpm * 6 * Time.deltaTime);
+			WFmesh.transform.Rotate(0, 0, cont.WheelF.rpm * 6 * Time.deltaTime);
 		}
 		else
 		{
 			// In replay mode the wheel speed comes from the recorded frame at currentFrame, not
 			// from the live colliders.
-			WRmesh.transform.Rotate(0, 0, cont.Parse.result[cont.currentFrame].WheelRrpm * 6 * global::UnityEngine.Time.deltaTime);
-			WFmesh.transform.Rotate(0, 0, cont.Parse.result[cont.currentFrame].WheelFrpm * 6 * global::UnityEngine.Time.deltaTime);
+			WRmesh.transform.Rotate(0, 0, cont.Parse.result[cont.currentFrame].WheelRrpm * 6 * Time.deltaTime);
+			WFmesh.transform.Rotate(0, 0, cont.Parse.result[cont.currentFrame].WheelFrpm * 6 * Time.deltaTime);
 		}
 	}
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Analytics;
 
 using UnityEngine.UI;
 
@@ -74,11 +76,11 @@ public class Score : MonoBehaviour
 	{
 		// A second-chance reload resumes with the score and missions that Restart saved; the
 		// resumed score stands as a line already closed.
-		if (global::UnityEngine.PlayerPrefs.GetInt("ResetDeath") == 1)
+		if (PlayerPrefs.GetInt("ResetDeath") == 1)
 		{
-			curScore = line[0] = global::UnityEngine.PlayerPrefs.GetInt("PrevioseScore");
-			bestScore = global::UnityEngine.PlayerPrefs.GetInt("PrevioseBestScore");
-			string completed = global::UnityEngine.PlayerPrefs.GetString("PrevCompletedMission");
+			curScore = line[0] = PlayerPrefs.GetInt("PrevioseScore");
+			bestScore = PlayerPrefs.GetInt("PrevioseBestScore");
+			string completed = PlayerPrefs.GetString("PrevCompletedMission");
 			for (int i = 0; i < completed.Length; i++)
 			{
 				completedOnGame[i] = completed[i] == '1';
@@ -97,9 +99,9 @@ public class Score : MonoBehaviour
 				Jump_score();
 				Named();
 				CurrentScore();
-				if (global::UnityEngine.Mathf.Floor(curScore-lastScore) > 0)
+				if (Mathf.Floor(curScore-lastScore) > 0)
 				{
-					scre.text = "+" + global::UnityEngine.Mathf.Floor(curScore - lastScore);
+					scre.text = "+" + Mathf.Floor(curScore - lastScore);
 				}
 				return;
 			}
@@ -118,9 +120,9 @@ public class Score : MonoBehaviour
 				}
 				if (sum != 0)
 				{
-					global::System.Collections.Generic.Dictionary<string,object> dictionary = new global::System.Collections.Generic.Dictionary<string, object>();
+					Dictionary<string,object> dictionary = new Dictionary<string, object>();
 					dictionary.Add("Tricks in line", sum);
-					global::UnityEngine.Analytics.Analytics.CustomEvent("Tricks", dictionary);
+					Analytics.CustomEvent("Tricks", dictionary);
 				}
 				LineEnd();
 				r = 0;
@@ -137,8 +139,8 @@ public class Score : MonoBehaviour
 				lastWhip = 0;
 				lastBar = 0;
 				// lastScore is the baseline for the "+N" popup on the next jump.
-				lastScore = ((int)(curScore));
-				scre.text = global::UnityEngine.Mathf.Floor(curScore).ToString();
+				lastScore = (int)curScore;
+				scre.text = Mathf.Floor(curScore).ToString();
 				return;
 			}
 			// finish makes the finish step run only once, even though trigger stays at 3 on later
@@ -147,9 +149,9 @@ public class Score : MonoBehaviour
 			{
 				// The EditorPlay scene skips the leaderboard and mission saves, but it still shows
 				// the results.
-				if (global::UnityEngine.Application.loadedLevelName != "EditorPlay")
+				if (Application.loadedLevelName != "EditorPlay")
 				{
-					SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.SubmitScoreById(global::Locations.getLeaderboardIDByNameScene(global::UnityEngine.Application.loadedLevelName), ((long)(curScore)), string.Empty);
+					SA.Common.Pattern.Singleton <GooglePlayManager>.Instance.SubmitScoreById(Locations.getLeaderboardIDByNameScene(Application.loadedLevelName), (long)curScore, string.Empty);
 					CheckMission();
 				}
 				OutResults();
@@ -159,7 +161,7 @@ public class Score : MonoBehaviour
 			if ((cont.FGround && cont.RGround) && scre.text == "+0")
 			{
 				transaction.SetActive(true);
-				scre.text = global::UnityEngine.Mathf.Floor(curScore).ToString();
+				scre.text = Mathf.Floor(curScore).ToString();
 				return;
 			}
 		}
@@ -174,7 +176,7 @@ public class Score : MonoBehaviour
 		{
 			for (int j = 0; j < 12; j++)
 			{
-				if (global::UnityEngine.PlayerPrefs.GetInt(("CompleteMission_" + j) + "_Level_" + (i + 1).ToString("00")) == 1)
+				if (PlayerPrefs.GetInt(("CompleteMission_" + j) + "_Level_" + (i + 1).ToString("00")) == 1)
 				{
 					num++;
 				}
@@ -187,21 +189,21 @@ public class Score : MonoBehaviour
 				mission.completedMission[k] = true;
 				// The mission key is built from the level's mission block times 4, plus k. For
 				// example, block 2 and mission 1 give index 9.
-				global::UnityEngine.PlayerPrefs.SetInt(((("CompleteMission_" + ((global::UnityEngine.PlayerPrefs.GetInt("LevelOnMission_" + global::UnityEngine.Application.loadedLevelName) * 4) + k)) + "_") + global::UnityEngine.Application.loadedLevelName), 1);
+				PlayerPrefs.SetInt(((("CompleteMission_" + ((PlayerPrefs.GetInt("LevelOnMission_" + Application.loadedLevelName) * 4) + k)) + "_") + Application.loadedLevelName), 1);
 				num++;
 				// The else makes the second check run only when the first fails. So with Achiv_3
 				// unset, a count of exactly 120 unlocks Achiv_3 on this pass, not Achiv_4.
-				if (num >= 10 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_3"))
+				if (num >= 10 && !PlayerPrefs.HasKey("Achiv_3"))
 				{
-					SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_3");
-					global::UnityEngine.PlayerPrefs.SetInt("Achiv_3", 1);
+					SA.Common.Pattern.Singleton <GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_3");
+					PlayerPrefs.SetInt("Achiv_3", 1);
 				}
 				else
 				{
-					if (num == 120 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_4"))
+					if (num == 120 && !PlayerPrefs.HasKey("Achiv_4"))
 					{
-						SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_4");
-						global::UnityEngine.PlayerPrefs.SetInt("Achiv_4", 1);
+						SA.Common.Pattern.Singleton <GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_4");
+						PlayerPrefs.SetInt("Achiv_4", 1);
 					}
 				}
 			}
@@ -225,7 +227,7 @@ public class Score : MonoBehaviour
 			// leaves this line's points before the multiplier. For example, 1500 - 1200 = 300, and
 			// with two tricks at x1.2 the line is worth 360.
 			line[i] = (curScore - otherLines) * curCombo;
-			lineName[i] = global::NameTrick.NamedTrick();
+			lineName[i] = NameTrick.NamedTrick();
 			curScore = 0;
 			for (int j = 0; j < line.Length; j++)
 			{
@@ -234,10 +236,10 @@ public class Score : MonoBehaviour
 		}
 		// This check runs even when no free slot was found, so line[i] may then be read out of
 		// range.
-		bestScore = global::UnityEngine.Mathf.Max(bestScore, line[i]);
+		bestScore = Mathf.Max(bestScore, line[i]);
 		bool flag = false;
 		// Missions are checked only outside contest runs, meaning neither contest key is set.
-		if (!global::UnityEngine.PlayerPrefs.HasKey("ContestID") && !global::UnityEngine.PlayerPrefs.HasKey("IContestID"))
+		if (!PlayerPrefs.HasKey("ContestID") && !PlayerPrefs.HasKey("IContestID"))
 		{
 			for (int k = 0; k < mission.curMission.Length; k++)
 			{
@@ -293,31 +295,31 @@ public class Score : MonoBehaviour
 	public virtual void OutResults()
 	{
 		// Reaching the results clears the second-chance flag, so the next Start counts a new game.
-		global::UnityEngine.PlayerPrefs.SetInt("ResetDeath", 0);
-		global::System.Collections.Generic.Dictionary<string, object> dictionary = new global::System.Collections.Generic.Dictionary<string, object>();
+		PlayerPrefs.SetInt("ResetDeath", 0);
+		Dictionary<string, object> dictionary = new Dictionary<string, object>();
 		dictionary.Add("Level Score", curScore);
 		dictionary.Add("Best Score", bestScore);
-		global::UnityEngine.Analytics.Analytics.CustomEvent("Score", dictionary);
-		global::Stats.AddLevelScore(((int)(curScore)));
-		global::Stats.AddBestScore(((int)(bestScore)));
-		global::UnityEngine.PlayerPrefs.SetInt("GamePlayed", global::UnityEngine.PlayerPrefs.GetInt("GamePlayed") + 1);
+		Analytics.CustomEvent("Score", dictionary);
+		Stats.AddLevelScore((int)curScore);
+		Stats.AddBestScore((int)bestScore);
+		PlayerPrefs.SetInt("GamePlayed", PlayerPrefs.GetInt("GamePlayed") + 1);
 		// The else chain unlocks only one achievement per call. Past 500 games, Achiv_2 unlocks on
 		// the first call after Achiv_1 has already been set.
-		if (global::UnityEngine.PlayerPrefs.GetInt("GamePlayed") >= 100 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_1"))
+		if (PlayerPrefs.GetInt("GamePlayed") >= 100 && !PlayerPrefs.HasKey("Achiv_1"))
 		{
-			SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_1");
-			global::UnityEngine.PlayerPrefs.SetInt("Achiv_1", 1);
+			SA.Common.Pattern.Singleton <GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_1");
+			PlayerPrefs.SetInt("Achiv_1", 1);
 		}
 		else
 		{
-			if (global::UnityEngine.PlayerPrefs.GetInt("GamePlayed") >= 500 && !global::UnityEngine.PlayerPrefs.HasKey("Achiv_2"))
+			if (PlayerPrefs.GetInt("GamePlayed") >= 500 && !PlayerPrefs.HasKey("Achiv_2"))
 			{
-				SA.Common.Pattern.Singleton <global::GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_2");
-				global::UnityEngine.PlayerPrefs.SetInt("Achiv_2", 1);
+				SA.Common.Pattern.Singleton <GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_2");
+				PlayerPrefs.SetInt("Achiv_2", 1);
 			}
 			else
 			{
-				global::UnityEngine.Debug.Log("Game played: " + global::UnityEngine.PlayerPrefs.GetInt("GamePlayed"));
+				Debug.Log("Game played: " + PlayerPrefs.GetInt("GamePlayed"));
 			}
 		}
 	}
@@ -326,7 +328,7 @@ public class Score : MonoBehaviour
 	{
 		for (int i = 0; i < line.Length; i++)
 		{
-			bestScore = global::UnityEngine.Mathf.Max(bestScore, line[i]);
+			bestScore = Mathf.Max(bestScore, line[i]);
 		}
 	}
 
@@ -443,31 +445,31 @@ public class Score : MonoBehaviour
 		// trick is held and not with the frame rate.
 		if (cont.tr.trick == 1 || cont.tr.trick == 101)
 		{
-			curScore = curScore + countScore[5] * 90 * global::UnityEngine.Time.deltaTime;
+			curScore = curScore + countScore[5] * 90 * Time.deltaTime;
 		}
 		else
 		{
 			if (cont.tr.trick == 5)
 			{
-				curScore = curScore + countScore[6] * 90 * global::UnityEngine.Time.deltaTime;
+				curScore = curScore + countScore[6] * 90 * Time.deltaTime;
 			}
 			else
 			{
 				if (cont.tr.trick == 51)
 				{
-					curScore = curScore + countScore[6] * 1.2f * 90 * global::UnityEngine.Time.deltaTime;
+					curScore = curScore + countScore[6] * 1.2f * 90 * Time.deltaTime;
 				}
 				else
 				{
 					if (cont.tr.trick == 3)
 					{
-						curScore = curScore + countScore[7] * 90 * global::UnityEngine.Time.deltaTime;
+						curScore = curScore + countScore[7] * 90 * Time.deltaTime;
 					}
 					else
 					{
 						if (cont.num_trick == 31 || cont.num_trick == 32)
 						{
-							curScore = curScore + countScore[8] * 90 * global::UnityEngine.Time.deltaTime;
+							curScore = curScore + countScore[8] * 90 * Time.deltaTime;
 						}
 						else
 						{
@@ -478,11 +480,11 @@ public class Score : MonoBehaviour
 									// Past one rotation, the points per second grow with num_tw.
 									// For example, a weight of 3 with 2 rotations gives (1.8 × 2 /
 									// 1.7) × 90 ≈ 190.6 points per second.
-									curScore = curScore + (countScore[9] - 1.2f) * cont.tr.num_tw / 1.7f * 90 * global::UnityEngine.Time.deltaTime;
+									curScore = curScore + (countScore[9] - 1.2f) * cont.tr.num_tw / 1.7f * 90 * Time.deltaTime;
 								}
 								else
 								{
-									curScore = curScore + countScore[9] * 90 * global::UnityEngine.Time.deltaTime;
+									curScore = curScore + countScore[9] * 90 * Time.deltaTime;
 								}
 							}
 							else
@@ -491,60 +493,60 @@ public class Score : MonoBehaviour
 								{
 									if (cont.tr.num_tw > 1)
 									{
-										curScore = curScore + (countScore[9] - 1.2f) * cont.tr.num_tw / 1.7f * 90 * global::UnityEngine.Time.deltaTime;
+										curScore = curScore + (countScore[9] - 1.2f) * cont.tr.num_tw / 1.7f * 90 * Time.deltaTime;
 									}
 									else
 									{
-										curScore = curScore + (countScore[9] - 0.2f) * 90 * global::UnityEngine.Time.deltaTime;
+										curScore = curScore + (countScore[9] - 0.2f) * 90 * Time.deltaTime;
 									}
 								}
 								else
 								{
 									if (cont.tr.trick == 50)
 									{
-										curScore = curScore + countScore[10] * 90 * global::UnityEngine.Time.deltaTime;
+										curScore = curScore + countScore[10] * 90 * Time.deltaTime;
 									}
 									else
 									{
 										if (cont.tr.trick == 60)
 										{
-											curScore = curScore + countScore[11] * 90 * global::UnityEngine.Time.deltaTime;
+											curScore = curScore + countScore[11] * 90 * Time.deltaTime;
 										}
 										else
 										{
 											if (cont.tr.trick == 7)
 											{
-												curScore = curScore + countScore[12] * 90 * global::UnityEngine.Time.deltaTime;
+												curScore = curScore + countScore[12] * 90 * Time.deltaTime;
 											}
 											else
 											{
 												if (cont.tr.trick == 8)
 												{
-													curScore = curScore + countScore[13] * 90 * global::UnityEngine.Time.deltaTime;
+													curScore = curScore + countScore[13] * 90 * Time.deltaTime;
 												}
 												else
 												{
 													if (cont.tr.trick == 9)
 													{
-														curScore = curScore + countScore[14] * 90 * global::UnityEngine.Time.deltaTime;
+														curScore = curScore + countScore[14] * 90 * Time.deltaTime;
 													}
 													else
 													{
 														if (cont.tr.trick == 10)
 														{
-															curScore = curScore + countScore[15] * 90 * global::UnityEngine.Time.deltaTime;
+															curScore = curScore + countScore[15] * 90 * Time.deltaTime;
 														}
 														else
 														{
 															if (cont.tr.trick == 11)
 															{
-																curScore = curScore + countScore[16] * 90 * global::UnityEngine.Time.deltaTime;
+																curScore = curScore + countScore[16] * 90 * Time.deltaTime;
 															}
 															else
 															{
 																if (cont.tr.trick == 12)
 																{
-																	curScore = curScore + countScore[17] * 90 * global::UnityEngine.Time.deltaTime;
+																	curScore = curScore + countScore[17] * 90 * Time.deltaTime;
 																}
 																else
 																{
@@ -554,30 +556,30 @@ public class Score : MonoBehaviour
 																		// base rate.
 																		if (cont.tr.angleDecade < 360)
 																		{
-																			curScore = curScore + countScore[18] * 90 * global::UnityEngine.Time.deltaTime;
+																			curScore = curScore + countScore[18] * 90 * Time.deltaTime;
 																		}
 																		else
 																		{
-																			curScore = curScore + countScore[18] * 1.2f * 90 * global::UnityEngine.Time.deltaTime;
+																			curScore = curScore + countScore[18] * 1.2f * 90 * Time.deltaTime;
 																		}
 																	}
 																	else
 																	{
 																		if (cont.tr.trick == 14)
 																		{
-																			curScore = curScore + countScore[19] * 90 * global::UnityEngine.Time.deltaTime;
+																			curScore = curScore + countScore[19] * 90 * Time.deltaTime;
 																		}
 																		else
 																		{
 																			if (cont.tr.trick == 15)
 																			{
-																				curScore = curScore + countScore[20] * 90 * global::UnityEngine.Time.deltaTime;
+																				curScore = curScore + countScore[20] * 90 * Time.deltaTime;
 																			}
 																			else
 																			{
 																				if (cont.tr.trick == 16)
 																				{
-																					curScore = curScore + countScore[21] * 90 * global::UnityEngine.Time.deltaTime;
+																					curScore = curScore + countScore[21] * 90 * Time.deltaTime;
 																				}
 																			}
 																		}
@@ -597,7 +599,7 @@ public class Score : MonoBehaviour
 				}
 			}
 		}
-		scre.text = global::UnityEngine.Mathf.Floor(curScore).ToString();
+		scre.text = Mathf.Floor(curScore).ToString();
 	}
 
 	public virtual void Jump_score()
@@ -1062,11 +1064,11 @@ public class Score : MonoBehaviour
 																					if (cont.num_trick != 0 && cont.num_trick != deltaTrick)
 																					{
 																						deltaTrick = cont.num_trick;
-																						deltaTime = global::UnityEngine.Time.time;
+																						deltaTime = Time.time;
 																					}
 																					else
 																					{
-																						if (last != cont.num_trick && cont.num_trick != 0 && deltaTrick == cont.num_trick && !(global::UnityEngine.Time.time - deltaTime <= 0.1f))
+																						if (last != cont.num_trick && cont.num_trick != 0 && deltaTrick == cont.num_trick && !(Time.time - deltaTime <= 0.1f))
 																						{
 																							last = cont.num_trick;
 																							sum++;
@@ -1113,9 +1115,9 @@ public class Score : MonoBehaviour
 		// trick text.
 		for (int i = 0; i < 10; i++)
 		{
-			global::NameTrick.trick[i] = trick[i];
+			NameTrick.trick[i] = trick[i];
 		}
-		text.text = global::NameTrick.namedTricks;
-		global::NameTrick.NamedTrickOnGame();
+		text.text = NameTrick.namedTricks;
+		NameTrick.NamedTrickOnGame();
 	}
 }

@@ -23,23 +23,23 @@ public class SetCharacter : MonoBehaviour
 
 	public virtual void Start()
 	{
-		cont = ((ControllerStates)(global::UnityEngine.GameObject.FindWithTag("GUI").GetComponent("ControllerStates")));
+		cont = (ControllerStates)GameObject.FindWithTag("GUI").GetComponent("ControllerStates");
 		// On the first load of a level, outside the tutorial and not after a second-chance reload,
 		// the run does not start right away.
-		if (global::UnityEngine.PlayerPrefs.GetInt("ResetDeath") != 1 && global::UnityEngine.PlayerPrefs.GetInt("First load level") == 1 && global::UnityEngine.PlayerPrefs.GetInt("Tutor") != 1)
+		if (PlayerPrefs.GetInt("ResetDeath") != 1 && PlayerPrefs.GetInt("First load level") == 1 && PlayerPrefs.GetInt("Tutor") != 1)
 		{
 			cont.START = false;
 		}
 		cont.camObj = camFirst;
 		// The Bike pref is 1-based, so a missing pref gives -1 and an out-of-range index.
-		currentBike = global::UnityEngine.PlayerPrefs.GetInt("Bike") - 1;
-		cont.bike[currentBike].tr.IK2 = ((BipedIK)(startAnim.GetComponent(typeof(BipedIK))));
+		currentBike = PlayerPrefs.GetInt("Bike") - 1;
+		cont.bike[currentBike].tr.IK2 = (BipedIK)startAnim.GetComponent(typeof(BipedIK));
 		// Both rigs are reparented to the bike body while keeping their world pose, then placed at
 		// the same local offset.
 		startAnim.SetParent( cont.bike[currentBike].rbody,true);
 		trickIK.transform.SetParent(cont.bike[currentBike].rbody, true);
 		startAnim.localPosition = localPosAnim;
-		startAnim.localRotation = global::UnityEngine.Quaternion.Euler(0, 0, 0);
+		startAnim.localRotation = Quaternion.Euler(0, 0, 0);
 		trickIK.transform.localPosition = localPosAnim;
 	}
 
@@ -58,7 +58,7 @@ public class SetCharacter : MonoBehaviour
 			}
 			else
 			{
-				if (!(global::UnityEngine.Time.time - startTime <= 1f) )
+				if (!(Time.time - startTime <= 1f) )
 				{
 					cont.bike[currentBike].tr.IK2 = trickIK;
 					cont.bike[currentBike].rbody.SendMessage("SetIK");
@@ -68,7 +68,7 @@ public class SetCharacter : MonoBehaviour
 		}
 		else
 		{
-			startTime = global::UnityEngine.Time.time;
+			startTime = Time.time;
 		}
 		firstUpd = true;
 	}
@@ -77,7 +77,7 @@ public class SetCharacter : MonoBehaviour
 	{
 		// Waits one physics step first. If startAnim still exists, the switch waits another 1.5
 		// seconds.
-		yield return new global::UnityEngine.WaitForFixedUpdate();
+		yield return new WaitForFixedUpdate();
 		if (!(startAnim != null) )
 		{
 			cont.bike[currentBike].tr.IK2 = trickIK;
@@ -85,10 +85,10 @@ public class SetCharacter : MonoBehaviour
 		}
 		else
 		{
-			yield return new global::UnityEngine.WaitForSeconds(1.5f);
+			yield return new WaitForSeconds(1.5f);
 			cont.bike[currentBike].tr.IK2 = trickIK;
 			cont.bike[currentBike].rbody.SendMessage("SetIK");
-			global::UnityEngine.Debug.Log("Change to game person");
+			Debug.Log("Change to game person");
 		}
 	}
 }

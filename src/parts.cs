@@ -10,12 +10,12 @@ public class bike
 [System.Serializable]
 public class point
 {
-	public global::UnityEngine.GameObject av;
-	public global::UnityEngine.Vector3 rotateCam;
-	public global::UnityEngine.Vector3 Offset;
+	public UnityEngine.GameObject av;
+	public UnityEngine.Vector3 rotateCam;
+	public UnityEngine.Vector3 Offset;
 	public string nameOfpart;
 	public string title;
-	public global::UnityEngine.Material material;
+	public UnityEngine.Material material;
 	public string textureFilename;
 
 	public point()
