@@ -57,7 +57,7 @@ public class Target_trick
 
         // Ensures a HandOffsetLeft sits on the target or its parent; pos.parent must exist or this
         // throws.
-        if (!(bool)(Object)(HandOffsetLeft)pos.GetComponent(typeof(HandOffsetLeft)) && !(bool)(Object)(HandOffsetLeft)pos.parent.GetComponent(typeof(HandOffsetLeft)))
+        if (!pos.GetComponent(typeof(HandOffsetLeft)) && !pos.parent.GetComponent(typeof(HandOffsetLeft)))
             pos.gameObject.AddComponent(typeof(HandOffsetLeft));
 
         if (!offset) SetOffsetsScript();
@@ -65,23 +65,23 @@ public class Target_trick
         if (targetState[0] == 0)
         {
             IK.solvers.rightHand.IKPositionWeight = 0;
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightHand).IKRotationWeight = 0;
+            IK.solvers.rightHand.IKRotationWeight = 0;
             targetState[0] = 1;
         }
         else
         {
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightHand).target = pos;
+            IK.solvers.rightHand.target = pos;
             // Weights ramp only below 0.4, then jump straight to 1, so the last part of the blend
             // is a snap.
             if (!(IK.solvers.rightHand.IKPositionWeight >= 0.4f))
             {
                 IK.solvers.rightHand.IKPositionWeight = Mathf.MoveTowards(IK.solvers.rightHand.IKPositionWeight, 1, (float)(1 * s * Time.deltaTime));
-                ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightHand).IKRotationWeight = Mathf.MoveTowards(((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightHand).IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
+                IK.solvers.rightHand.IKRotationWeight = Mathf.MoveTowards(IK.solvers.rightHand.IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
             }
             else
             {
                 IK.solvers.rightHand.IKPositionWeight = 1;
-                ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightHand).IKRotationWeight = 1;
+                IK.solvers.rightHand.IKRotationWeight = 1;
             }
         }
 
@@ -98,7 +98,7 @@ public class Target_trick
         if (b[1] != pos.name && targetState[1] == 1) targetState[1] = 0;
         b[1] = pos.name;
 
-        if (!(bool)(Object)(HandOffsetLeft)pos.GetComponent(typeof(HandOffsetLeft)) && !(bool)(Object)(HandOffsetLeft)pos.parent.GetComponent(typeof(HandOffsetLeft)))
+        if (!pos.GetComponent(typeof(HandOffsetLeft)) && !pos.parent.GetComponent(typeof(HandOffsetLeft)))
             pos.gameObject.AddComponent(typeof(HandOffsetLeft));
 
         if (!offset) SetOffsetsScript();
@@ -106,22 +106,22 @@ public class Target_trick
         if (targetState[1] == 0)
         {
             IK.solvers.leftHand.IKPositionWeight = 0;
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftHand).IKRotationWeight = 0;
+            IK.solvers.leftHand.IKRotationWeight = 0;
             targetState[1] = 1;
         }
         else
         {
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftHand).target = pos;
+            IK.solvers.leftHand.target = pos;
             // Same 0.4 threshold as the right hand: ramp below it, then jump to full weight.
             if (!(IK.solvers.leftHand.IKPositionWeight >= 0.4f))
             {
                 IK.solvers.leftHand.IKPositionWeight = Mathf.MoveTowards(IK.solvers.leftHand.IKPositionWeight, 1, (float)(1 * s * Time.deltaTime));
-                ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftHand).IKRotationWeight = Mathf.MoveTowards(((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftHand).IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
+                IK.solvers.leftHand.IKRotationWeight = Mathf.MoveTowards(IK.solvers.leftHand.IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
             }
             else
             {
                 IK.solvers.leftHand.IKPositionWeight = 1;
-                ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftHand).IKRotationWeight = 1;
+                IK.solvers.leftHand.IKRotationWeight = 1;
             }
         }
 
@@ -141,7 +141,7 @@ public class Target_trick
         if (targetState[2] == 0)
         {
             IK.solvers.rightFoot.IKPositionWeight = 0;
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightFoot).IKRotationWeight = 0;
+            IK.solvers.rightFoot.IKRotationWeight = 0;
             targetState[2] = 1;
         }
         else
@@ -149,9 +149,9 @@ public class Target_trick
             // Unlike the hands, the target is copied as position plus offset each frame rather
             // than assigned as the solver target.
             IK.solvers.rightFoot.IKPosition = pos.position + offset.rightFoot.posOffset;
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightFoot).IKRotation = UnityEngine.Quaternion.Euler(pos.rotation.eulerAngles.x + offset.rightFoot.rotOffset.x, pos.rotation.eulerAngles.y + offset.rightFoot.rotOffset.y, pos.rotation.eulerAngles.z + offset.rightFoot.rotOffset.z);
+            IK.solvers.rightFoot.IKRotation = UnityEngine.Quaternion.Euler(pos.rotation.eulerAngles.x + offset.rightFoot.rotOffset.x, pos.rotation.eulerAngles.y + offset.rightFoot.rotOffset.y, pos.rotation.eulerAngles.z + offset.rightFoot.rotOffset.z);
             IK.solvers.rightFoot.IKPositionWeight = Mathf.MoveTowards(IK.solvers.rightFoot.IKPositionWeight, 1, (float)(1 * s * Time.deltaTime));
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightFoot).IKRotationWeight = Mathf.MoveTowards(((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.rightFoot).IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
+            IK.solvers.rightFoot.IKRotationWeight = Mathf.MoveTowards(IK.solvers.rightFoot.IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
         }
     }
 
@@ -165,15 +165,15 @@ public class Target_trick
         if (targetState[3] == 0)
         {
             IK.solvers.leftFoot.IKPositionWeight = 0;
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftFoot).IKRotationWeight = 0;
+            IK.solvers.leftFoot.IKRotationWeight = 0;
             targetState[3] = 1;
         }
         else
         {
             IK.solvers.leftFoot.IKPosition = pos.position + offset.leftFoot.posOffset;
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftFoot).IKRotation = UnityEngine.Quaternion.Euler(pos.rotation.eulerAngles.x + offset.leftFoot.rotOffset.x, pos.rotation.eulerAngles.y + offset.leftFoot.rotOffset.y, pos.rotation.eulerAngles.z + offset.leftFoot.rotOffset.z);
+            IK.solvers.leftFoot.IKRotation = UnityEngine.Quaternion.Euler(pos.rotation.eulerAngles.x + offset.leftFoot.rotOffset.x, pos.rotation.eulerAngles.y + offset.leftFoot.rotOffset.y, pos.rotation.eulerAngles.z + offset.leftFoot.rotOffset.z);
             IK.solvers.leftFoot.IKPositionWeight = Mathf.MoveTowards(IK.solvers.leftFoot.IKPositionWeight, 1, (float)(1 * s * Time.deltaTime));
-            ((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftFoot).IKRotationWeight = Mathf.MoveTowards(((RootMotion.FinalIK.IKSolverTrigonometric)IK.solvers.leftFoot).IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
+            IK.solvers.leftFoot.IKRotationWeight = Mathf.MoveTowards(IK.solvers.leftFoot.IKRotationWeight, 1, (float)(1 * s * Time.deltaTime));
         }
     }
 
@@ -259,6 +259,6 @@ public class Target_trick
     public virtual void SetOffsetsScript()
     {
         // Looks for TargetOffsets on the IK's GameObject; with no IK assigned, offset stays null.
-        if ((bool)(Object)IK) offset = (TargetOffsets)((Component)IK).GetComponent("TargetOffsets");
+        if (IK) offset = (TargetOffsets)IK.GetComponent("TargetOffsets");
     }
 }

@@ -25,7 +25,7 @@ public class Tutor : MonoBehaviour
             {
                 startDisableObjects[i].SetActive(false);
             }
-            this.cont = ((ControllerStates)(GameObject.FindWithTag("GUI").GetComponent("ControllerStates")));
+            this.cont = (ControllerStates)GameObject.FindWithTag("GUI").GetComponent("ControllerStates");
             rectTutor[curRect].SetActive(true);
             gamePlayRect.SetActive(true);
             // The side controls stay hidden until a step enables them.

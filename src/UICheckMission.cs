@@ -35,21 +35,21 @@ public class UICheckMission : MonoBehaviour
 		{
 			if (script.completedMission[i])
 			{
-				Color color = ((Graphic)img[i]).color;
+				Color color = img[i].color;
 				color.a = 1f;
-				((Graphic)img[i]).color = color;
+				img[i].color = color;
 			}
 			else
 			{
-				Color color2 = ((Graphic)img[i]).color;
-				color2.a = 0.3f;
-				((Graphic)img[i]).color = color2;
+				Color color = img[i].color;
+				color.a = 0.3f;
+				img[i].color = color;
 			}
 			if (scr != null && scr.completedOnGame[i])
 			{
-				Color color3 = ((Graphic)img[i]).color;
-				color3.a = 1f;
-				((Graphic)img[i]).color = color3;
+				Color color = img[i].color;
+				color.a = 1f;
+				img[i].color = color;
 			}
 		}
 	}

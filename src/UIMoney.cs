@@ -13,9 +13,9 @@ public class UIMoney : MonoBehaviour
     {
         // Either text may be left unassigned, so each is checked on its own before it is refreshed
         // every frame.
-        if ((Object)cashText != (Object)null)
+        if (cashText != null)
             cashText.text = Player.cash + "";
-        if ((Object)goldText != (Object)null)
+        if (goldText != null)
             goldText.text = Player.gold + "";
     }
 }
