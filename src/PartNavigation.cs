@@ -147,14 +147,13 @@ public class PartNavigation : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         if (FU)
         {
             loadColor();
             FU = false;
         }
         
-        if (isEdit == flag)
+        if (isEdit)
         {
             if (Input.GetKey(KeyCode.Z)) getNextPart();
             cam.transform.position = Vector3.Slerp(cam.transform.position, bikes[numBike].parts[NumberOfPart].av.transform.position - bikes[numBike].parts[NumberOfPart].Offset, 0.05f * Time.deltaTime * 90);

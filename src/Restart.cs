@@ -177,21 +177,21 @@ public class Restart : MonoBehaviour
 		Dictionary<string, object> dictionary = new Dictionary<string, object>();
 		dictionary.Add("Restart", 1);
 		Analytics.CustomEvent("Restart with ads", dictionary);
-		string text = string.Empty;
+		string completed = string.Empty;
 		// Mission completion is stored as one character per mission, "1" or "0". For example,
 		// missions 0 and 2 done out of four give "1010".
 		for (int i = 0; i < score.mission.curMission.Length; i++)
 		{
 			if (score.completedOnGame[i])
 			{
-				text = text + "1";
+				completed = completed + "1";
 			}
 			else
 			{
-				text = text + "0";
+				completed = completed + "0";
 			}
 		}
-		PlayerPrefs.SetString("PrevCompletedMission", text);
+		PlayerPrefs.SetString("PrevCompletedMission", completed);
 		PlayerPrefs.SetInt("PrevioseEnergy", (int)cont.E.difEnergy);
 		PlayerPrefs.SetInt("PrevioseSpeedRegen", (int)cont.E.speedRegen);
 		// Everything above goes to PlayerPrefs first because reloading the scene destroys this

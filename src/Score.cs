@@ -169,7 +169,7 @@ public class Score : MonoBehaviour
 
 	public virtual void CheckMission()
 	{
-		int num = 0;
+		int completed = 0;
 		// Counts every mission saved as complete, over missions 0 to 11 on Level_01 to Level_11,
 		// before adding the new ones from this run. The loops do not go past those bounds.
 		for (int i = 0; i < 11; i++)
@@ -178,7 +178,7 @@ public class Score : MonoBehaviour
 			{
 				if (PlayerPrefs.GetInt(("CompleteMission_" + j) + "_Level_" + (i + 1).ToString("00")) == 1)
 				{
-					num++;
+					completed++;
 				}
 			}
 		}
@@ -190,17 +190,17 @@ public class Score : MonoBehaviour
 				// The mission key is built from the level's mission block times 4, plus k. For
 				// example, block 2 and mission 1 give index 9.
 				PlayerPrefs.SetInt(((("CompleteMission_" + ((PlayerPrefs.GetInt("LevelOnMission_" + Application.loadedLevelName) * 4) + k)) + "_") + Application.loadedLevelName), 1);
-				num++;
+				completed++;
 				// The else makes the second check run only when the first fails. So with Achiv_3
 				// unset, a count of exactly 120 unlocks Achiv_3 on this pass, not Achiv_4.
-				if (num >= 10 && !PlayerPrefs.HasKey("Achiv_3"))
+				if (completed >= 10 && !PlayerPrefs.HasKey("Achiv_3"))
 				{
 					SA.Common.Pattern.Singleton <GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_3");
 					PlayerPrefs.SetInt("Achiv_3", 1);
 				}
 				else
 				{
-					if (num == 120 && !PlayerPrefs.HasKey("Achiv_4"))
+					if (completed == 120 && !PlayerPrefs.HasKey("Achiv_4"))
 					{
 						SA.Common.Pattern.Singleton <GooglePlayManager>.Instance.UnlockAchievementById("ACHIEVEMENT_ID_4");
 						PlayerPrefs.SetInt("Achiv_4", 1);
@@ -237,7 +237,7 @@ public class Score : MonoBehaviour
 		// This check runs even when no free slot was found, so line[i] may then be read out of
 		// range.
 		bestScore = Mathf.Max(bestScore, line[i]);
-		bool flag = false;
+		bool missionCompleted = false;
 		// Missions are checked only outside contest runs, meaning neither contest key is set.
 		if (!PlayerPrefs.HasKey("ContestID") && !PlayerPrefs.HasKey("IContestID"))
 		{
@@ -257,7 +257,7 @@ public class Score : MonoBehaviour
 						// empty ones.
 						if (lineName[l].ToLower() == mission.curMission[k].originalNameTrick.ToLower())
 						{
-							flag = true;
+							missionCompleted = true;
 							completedOnGame[k] = true;
 						}
 					}
@@ -268,7 +268,7 @@ public class Score : MonoBehaviour
 					{
 						if (mission.curMission[k].bestScore <= bestScore)
 						{
-							flag = true;
+							missionCompleted = true;
 							completedOnGame[k] = true;
 						}
 					}
@@ -276,13 +276,13 @@ public class Score : MonoBehaviour
 					{
 						if (mission.curMission[k].typeMission == 2 && mission.curMission[k].scoreOnLevel <= curScore)
 						{
-							flag = true;
+							missionCompleted = true;
 							completedOnGame[k] = true;
 						}
 					}
 				}
 			}
-			if (flag)
+			if (missionCompleted)
 			{
 				visualComplete.SetActive(true);
 			}
@@ -335,28 +335,28 @@ public class Score : MonoBehaviour
 	public virtual void CheckCombo()
 	{
 		int i = 1;
-		int num = 0;
-		int num2 = -1;
+		int tricks = 0;
+		int lastTrick = -1;
 		// The combo counts the spin in slot 0, then each run of equal entries in the chain once,
 		// stopping at the first zero. For example, chain [2,2,4] with a spin gives 3 tricks and
 		// 0.8 + 0.6 = x1.4.
 		if (trick[0] != 0)
 		{
-			num++;
+			tricks++;
 		}
 		// trick needs a zero after the last entry, or this loop reads past the end.
 		while (trick[i] != 0)
 		{
-			if (trick[i] != 0 && trick[i] != num2)
+			if (trick[i] != 0 && trick[i] != lastTrick)
 			{
-				num++;
-				num2 = trick[i];
+				tricks++;
+				lastTrick = trick[i];
 			}
 			i++;
 		}
-		if (num != 0)
+		if (tricks != 0)
 		{
-			curCombo = 0.8f + 0.2f * num;
+			curCombo = 0.8f + 0.2f * tricks;
 			comboText.text = "X" + curCombo;
 		}
 		else
