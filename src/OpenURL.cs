@@ -18,8 +18,4 @@ public class OpenURL : UnityEngine.MonoBehaviour
 		// The address comes from the static Player.gpLink.
 		UnityEngine.Application.OpenURL(Player.gpLink);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

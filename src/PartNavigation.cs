@@ -24,10 +24,6 @@ public class PartNavigation : MonoBehaviour
     private bool Set;
     private bool FU = true;
 
-    public virtual void Main()
-    {
-    }
-
     public virtual void Start()
     {
         if (cam != null)

@@ -190,10 +190,10 @@ public class Player : MonoBehaviour
 
     private static bool checkOldConfig()
     {
-        int booleanValue;
+        bool found;
         if (!File.Exists(Application.persistentDataPath + "/player.kod"))
         {
-            booleanValue = 0;
+            found = false;
         }
         else
         {
@@ -209,9 +209,9 @@ public class Player : MonoBehaviour
             gold = UnityBuiltins.parseInt(parse.getValue("/data/countGolden"));
             setStringBArticle(parse.getValue("/data/barticle"));
             File.Delete(Application.persistentDataPath + "/player.kod");
-            booleanValue = 1;
+            found = true;
         }
-        return booleanValue != 0;
+        return found;
     }
 
     private static void updateConfig()

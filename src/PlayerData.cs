@@ -4,7 +4,4 @@ using UnityEngine;
 [Serializable]
 public class PlayerData : MonoBehaviour
 {
-    public virtual void Main()
-    {
-    }
 }

@@ -19,6 +19,4 @@ public class TargetOffsets : MonoBehaviour
     public OffsetTarget handDef;
     public OffsetTarget handAir;
     public OffsetTarget handTobogann;
-
-    public virtual void Main() {}
 }

@@ -19,6 +19,5 @@ public class TimeManager : MonoBehaviour
     /// <summary>
     /// True when any of the four spin counters is positive; zero or negative on all means no spin.
     /// </summary>
-    public virtual bool CheckSpin() => ((spin.value360 > 0 || spin.valueOpo360 > 0 || spin.valueFlip > 0 || spin.valueFront > 0) ? 1 : 0) != 0;
-    public virtual void Main() {}
+    public virtual bool CheckSpin() => spin.value360 > 0 || spin.valueOpo360 > 0 || spin.valueFlip > 0 || spin.valueFront > 0;
 }

@@ -366,6 +366,4 @@ public class UIPaint : MonoBehaviour {
 		return num - 1;
 		
 	}
-	public void Main() {
-	}
 }

@@ -57,6 +57,4 @@ public class UIPaintRoom : MonoBehaviour {
 	public virtual void Update() {
 		
 	}
-	public void Main() {
-	}
 }

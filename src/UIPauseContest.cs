@@ -50,6 +50,4 @@ public class UIPauseContest : MonoBehaviour {
 			typeContest.text = "Global contest";
 		}
 	}
-	public void Main() {
-	}
 }

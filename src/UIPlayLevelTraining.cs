@@ -10,6 +10,4 @@ public class UIPlayLevelTraining : MonoBehaviour {
 		// The splash scene is expected to read "LevelForLoad" to choose the track.
 		Application.LoadLevelAsync("splash");
 	}
-	public void Main() {
-	}
 }

@@ -19,6 +19,4 @@ public class UIPresent : MonoBehaviour {
 	public virtual void Update() {
 		
 	}
-	public void Main() {
-	}
 }

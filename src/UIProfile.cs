@@ -136,7 +136,4 @@ public class UIProfile : MonoBehaviour {
 		
 	}
 	
-	
-	public void Main() {
-	}
 }

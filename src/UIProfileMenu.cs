@@ -27,7 +27,4 @@ public class UIProfileMenu : MonoBehaviour {
 			txt[num].color = colorEnable;
 		}
 	}
-	
-	public void Main() {
-	}
 }

@@ -12,6 +12,4 @@ public class UIProfileMenuMask : MonoBehaviour {
 		if(profile.activeSelf) mask.SetActive(true);
 		else mask.SetActive(false);
 	}
-	public void Main() {
-	}
 }

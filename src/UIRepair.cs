@@ -54,7 +54,4 @@ public class UIRepair : MonoBehaviour {
 		
 	}
 	
-	
-	public void Main() {
-	}
 }

@@ -53,8 +53,4 @@ public class UISecondChanseTrain : MonoBehaviour
         }
         txt.text = Mathf.RoundToInt(interval) + string.Empty;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -56,8 +56,4 @@ public class UISetSetting : MonoBehaviour
     {
         PlayerPrefs.SetInt("Quallity", 0);
     }
-
-    public virtual void Main()
-    {
-    }
 }
